@@ -1,3 +1,4 @@
+using EventArgsCache = VeldeRo.PropertyChangedEventArgsCache;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

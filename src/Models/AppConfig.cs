@@ -1,3 +1,4 @@
+using EventArgsCache = VeldeRo.PropertyChangedEventArgsCache;
 using System;
 using System.ComponentModel;
 using Newtonsoft.Json;

@@ -1,3 +1,4 @@
+using DataField = VeldeRo.PropertyChangedEventArgsCache;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
