@@ -101,8 +101,14 @@ namespace VeldeRo.PageModels
       VMConfig = VeldeRoConfig.GetVeldeRoConfig();
     }
 
+    /// <summary>
+    /// Refreshes the page as if it had been left and shown again, so its handlers are detached
+    /// before they are attached once more.
+    /// </summary>
     public void TriggerIsAppearing()
     {
+      ViewIsDisappearing(CurrentPage, EventArgs.Empty);
+      ViewIsAppearing(CurrentPage, EventArgs.Empty);
     }
 
     protected override void ViewIsAppearing(object sender, EventArgs e)

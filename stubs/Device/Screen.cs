@@ -118,21 +118,21 @@ namespace DeviceHost
                 int index = i;
                 Cell cell = cells[i];
                 var rowText = new StringBuilder();
-                var controls = new StringBuilder();
                 if (cell is ViewCell viewCell)
-                    WalkCell(viewCell.View, rowText, controls, indent + "    ");
+                    WalkCell(viewCell.View, rowText, null, indent + "    ");
                 else if (cell is TextCell textCell)
                     rowText.Append(textCell.Text + " ");
                 Add(text, indent + "row: " + rowText.ToString().Trim(), cell, () => list.NotifyRowTapped(index, cell));
-                text.Append(controls);
+                if (cell is ViewCell withControls)
+                    WalkCell(withControls.View, null, text, indent + "    ");
             }
         }
 
         private void WalkCell(Element element, StringBuilder rowText, StringBuilder controls, string indent)
         {
             if (element is VisualElement visual && !visual.IsVisible) return;
-            if (element is Label label) { rowText.Append(label.Text + " | "); return; }
-            if (element is Button || element is ImageButton || element is CheckBox || element is Entry) { Walk(element, controls, indent); return; }
+            if (element is Label label) { rowText?.Append(label.Text + " | "); return; }
+            if (element is Button || element is ImageButton || element is CheckBox || element is Entry) { if (controls != null) Walk(element, controls, indent); return; }
             foreach (Element child in ((IElementController)element).LogicalChildren.ToList())
                 WalkCell(child, rowText, controls, indent);
         }
