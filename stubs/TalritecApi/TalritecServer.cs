@@ -13,8 +13,9 @@ namespace TalritecApi
         {
             var builder = WebApplication.CreateBuilder(args);
             builder.Logging.ClearProviders();
-            var app = builder.Build();
             var store = new Store(JsonNode.Parse(File.ReadAllText(dataFile)).AsObject());
+            builder.Services.AddSingleton(store);
+            var app = builder.Build();
             var one = new SemaphoreSlim(1);
 
             app.Use(async (ctx, next) =>
@@ -56,7 +57,7 @@ namespace TalritecApi
             });
             app.MapGet("/api/patron", (int? idoraltid, string lastname = null, string zipcode = null) => Json(store.Patrons(idoraltid, lastname, zipcode)));
             app.MapGet("/api/pass/{number}", (string number) => Json(store.Pass(number)));
-            app.MapPost("/api/sale", async (HttpContext ctx) => Json(store.AddSale((await JsonNode.ParseAsync(ctx.Request.Body)).AsObject())));
+            app.MapPost("/api/sale", async (HttpRequest request) => Json(store.AddSale((await JsonNode.ParseAsync(request.Body)).AsObject())));
             app.MapGet("/api/sale/{number:int}", (int number) =>
             {
                 JsonNode sale = store.Array("Sales").FirstOrDefault(s => Store.I(s, "SalesNumber") == number);
