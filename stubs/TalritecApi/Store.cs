@@ -165,18 +165,24 @@ namespace TalritecApi
                 .Where(p => idOrAltId != null
                     ? I(p, "PatronId") == idOrAltId || I(p, "AltId") == idOrAltId
                     : string.Equals(S(p, "LastName"), lastName, StringComparison.OrdinalIgnoreCase) && (string.IsNullOrEmpty(zipCode) || S(p, "ZipCode") == zipCode))
-                .Select(p => With(p, "FamilyMembers", new JsonArray(Array("Patrons")
-                    .Where(f => p["FamilyIds"]?.AsArray().Any(id => (int)id == I(f, "PatronId")) == true)
-                    .Select(f => f.DeepClone()).ToArray())));
+                .Select(p => With(p, "FamilyMembers", Listed("Patrons", "PatronId", p["FamilyIds"])));
         }
 
         public JsonNode Pass(string number)
         {
             JsonNode pass = Array("Passes").FirstOrDefault(p => S(p, "PassNumber") == number);
             if (pass == null) return null;
-            return With(pass, "AdmissionCategories", new JsonArray(Array("Categories")
-                .Where(c => pass["CategoryIds"]?.AsArray().Any(id => (int)id == I(c, "Id")) == true)
-                .Select(c => c.DeepClone()).ToArray()));
+            return With(pass, "AdmissionCategories", Listed("Categories", "Id", pass["CategoryIds"]));
+        }
+
+        /// <summary>
+        /// Copies of the entries of the named array whose key is one of the ids listed.
+        /// </summary>
+        private JsonArray Listed(string name, string key, JsonNode ids)
+        {
+            return new JsonArray(Array(name)
+                .Where(n => ids?.AsArray().Any(id => (int)id == I(n, key)) == true)
+                .Select(n => n.DeepClone()).ToArray());
         }
 
         /// <summary>
