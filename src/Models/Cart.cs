@@ -20,18 +20,18 @@ namespace VeldeRo.Models
 
         #region --- MEMBERS ---
 
-        private readonly VeldeRoConfig _config;
-        private readonly bool _isGateEntry;
         private readonly string _cashier;
         private readonly List<CartItemBase> _cart_items = new List<CartItemBase>();
         private int _sales_header_sales_type;
 
         #endregion --- MEMBERS ---
 
+        /// <summary>
+        /// The config and the gate-entry flag come from the callers; a gate admission at no
+        /// charge needs neither to build its sale.
+        /// </summary>
         public Cart(VeldeRoConfig config, bool isGateEntry, string cashier)
         {
-            _config = config;
-            _isGateEntry = isGateEntry;
             _cashier = cashier;
         }
 

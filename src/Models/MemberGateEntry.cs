@@ -10,14 +10,15 @@ namespace VeldeRo.Models
     {
         #region --- MEMBERS ---
 
-        private readonly VeldeRoConfig _config;
         private PatronPass _patron_pass;
 
         #endregion --- MEMBERS ---
 
+        /// <summary>
+        /// The config is what the callers have at hand; a free gate admission takes nothing from it.
+        /// </summary>
         public MemberGateEntry(VeldeRoConfig config)
         {
-            _config = config;
             _reset();
         }
 
