@@ -155,7 +155,7 @@ namespace VeldeRo.PageModels
                             LoginErrorMessage = string.Empty;
 
                             // Replaces the form's User with the loaded one, whose rights decide
-                            // the next step.
+                            // the next step; AppConfig keeps the typed one.
                             User = User.LoadUser(User.UserName);
 
                             if (User.CanAdmitViaScanner)
@@ -172,6 +172,9 @@ namespace VeldeRo.PageModels
                             else
                             {
                                 LoginErrorMessage = "User not authorized for this application.";
+                                // The form takes back the user that AppConfig holds, so the next
+                                // try is typed into the one the request sends.
+                                User = AppConfig.GetInstance().User;
                             }
                         }
                         else

@@ -19,14 +19,24 @@ namespace VeldeRo.Tests
         }
 
         [Fact]
-        public void RefusedSignInsSayWhy()
+        public void RefusedUserThenAnotherUserSignsInAsThatUser()
         {
             using (var harness = new Harness())
             {
-                Assert.Contains("Authentication Failed!", harness.SignIn("gate", "wrong"));
                 Assert.Contains("User not authorized for this application.", harness.SignIn("office", "office1"));
-                Assert.Contains("(LoginPage)", harness.Do());
+                string screen = harness.SignIn("gate", "wrong");
+                Assert.Contains("Authentication Failed!", screen);
+                Assert.Contains("(LoginPage)", screen);
+
+                screen = harness.SignIn("gate", "gate1");
+                Assert.Contains("Signed in as gate", screen);
+                Assert.Equal("gate1", VeldeRo.Models.AppConfig.GetInstance().User.Password);
             }
+        }
+
+        [Fact]
+        public void SignInWithoutAServiceUrlAlerts()
+        {
             using (var harness = new Harness(withUrl: false))
             {
                 Assert.Contains("ALERT: Error - Talritec API web service URL not configured.", harness.SignIn());
