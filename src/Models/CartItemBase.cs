@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using EventArgsCache = VeldeRo.PropertyChangedEventArgsCache;
 
 namespace VeldeRo.Models
 {

@@ -1,5 +1,3 @@
-using System;
-
 namespace VeldeRo.Models
 {
     /// <summary>
@@ -42,8 +40,6 @@ namespace VeldeRo.Models
         public override int? VenueId => AppConfig.GetInstance().ScannerEvent?.Venue?.Id;
         public override int? PerformanceId => AppConfig.GetInstance().ScannerPerformance?.Id;
         public override int? TicketTypeId => AppConfig.GetInstance().ScannerTicketType?.Id;
-        public override bool IsMembershipTicket => true;
-        public override int MemberAdvancedChange => Quantity;
 
         #endregion --- PROPERTIES ---
     }

@@ -15,10 +15,8 @@ namespace VeldeRo.Models
         #region --- MEMBERS ---
 
         private int? _patron_id;
-        private int? _alt_id;
         private string _first_name;
         private string _last_name;
-        private string _zip_code;
         private DateTime? _membership_expiration_date;
         private List<Patron> _family_members;
 
@@ -74,17 +72,6 @@ namespace VeldeRo.Models
             }
         }
 
-        public int? AltId
-        {
-            get => _alt_id;
-            set
-            {
-                if (AltId == value) return;
-                _alt_id = value;
-                OnPropertyChanged(EventArgsCache.AltId);
-            }
-        }
-
         public string FirstName
         {
             get => _first_name;
@@ -106,17 +93,6 @@ namespace VeldeRo.Models
                 _last_name = value;
                 OnPropertyChanged(EventArgsCache.FullName);
                 OnPropertyChanged(EventArgsCache.LastName);
-            }
-        }
-
-        public string ZipCode
-        {
-            get => _zip_code;
-            set
-            {
-                if (string.Equals(_zip_code, value, StringComparison.Ordinal)) return;
-                _zip_code = value;
-                OnPropertyChanged(EventArgsCache.ZipCode);
             }
         }
 

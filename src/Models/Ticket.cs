@@ -19,7 +19,6 @@ namespace VeldeRo.Models
 
         #region --- MEMBERS ---
 
-        private string _ticket_number;
         private DateTime? _expiration_date;
         private DateTime? _begin_date;
         private List<TicketLine> _ticket_lines;
@@ -80,17 +79,6 @@ namespace VeldeRo.Models
         #endregion --- METHODS ---
 
         #region --- PROPERTIES ---
-
-        public string TicketNumber
-        {
-            get => _ticket_number;
-            set
-            {
-                if (string.Equals(_ticket_number, value, StringComparison.Ordinal)) return;
-                _ticket_number = value;
-                OnPropertyChanged(EventArgsCache.TicketNumber);
-            }
-        }
 
         public DateTime? ExpirationDate
         {

@@ -17,7 +17,6 @@ namespace VeldeRo.Models
         private int? _ticket_lines_id;
         private int? _event_id;
         private int? _venue_id;
-        private int? _performance_id;
         private string _status_code;
         private DateTime? _status_date_time;
         private DateTime? _admission_date;
@@ -120,17 +119,6 @@ namespace VeldeRo.Models
                 if (VenueId == value) return;
                 _venue_id = value;
                 OnPropertyChanged(EventArgsCache.VenueId);
-            }
-        }
-
-        public int? PerformanceId
-        {
-            get => _performance_id;
-            set
-            {
-                if (PerformanceId == value) return;
-                _performance_id = value;
-                OnPropertyChanged(EventArgsCache.PerformanceId);
             }
         }
 
