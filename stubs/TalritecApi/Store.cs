@@ -138,13 +138,15 @@ namespace TalritecApi
             return line;
         }
 
+        public JsonNode StoredLine(int? id) => Array("Tickets").SelectMany(t => t["Lines"].AsArray()).FirstOrDefault(l => I(l, "TicketLinesId") == id);
+
         /// <summary>
         /// Marks the line used, or says why not: unknown, used or void, or in need of an override
         /// (another venue or day) that did not come with it.
         /// </summary>
         public string Redeem(JsonNode request, string user)
         {
-            JsonNode stored = Array("Tickets").SelectMany(t => t["Lines"].AsArray()).FirstOrDefault(l => I(l, "TicketLinesId") == I(request, "TicketLinesId"));
+            JsonNode stored = StoredLine(I(request, "TicketLinesId"));
             if (stored == null) return "Ticket line not found";
             if (S(stored, "StatusCode") == "U") return "Ticket line already used";
             if (S(stored, "StatusCode") == "V") return "Ticket line is void";
@@ -170,10 +172,12 @@ namespace TalritecApi
 
         public JsonNode Pass(string number)
         {
-            JsonNode pass = Array("Passes").FirstOrDefault(p => S(p, "PassNumber") == number);
+            JsonNode pass = StoredPass(number);
             if (pass == null) return null;
             return With(pass, "AdmissionCategories", Listed("Categories", "Id", pass["CategoryIds"]));
         }
+
+        private JsonNode StoredPass(string number) => Array("Passes").FirstOrDefault(p => S(p, "PassNumber") == number);
 
         /// <summary>
         /// Copies of the entries of the named array whose key is one of the ids listed.
@@ -195,7 +199,7 @@ namespace TalritecApi
             {
                 foreach (JsonNode passOnLine in line["PatronPasses"]?.AsArray() ?? new JsonArray())
                 {
-                    JsonNode pass = Array("Passes").FirstOrDefault(p => S(p, "PassNumber") == S(passOnLine, "PassNumber"));
+                    JsonNode pass = StoredPass(S(passOnLine, "PassNumber"));
                     if (pass != null)
                         pass["AdmissionsUsed"] = (I(pass, "AdmissionsUsed") ?? 0) + (I(line, "CategoryNumber") ?? 0);
                 }

@@ -22,9 +22,9 @@ namespace VeldeRo.Tests
                 // Leave the child line out, redeem the adult line.
                 screen = harness.Do("check 9", "tap \"Redeem Selected (1)\"");
                 Assert.Contains("(TicketsPage)", screen);
-                Assert.Equal("U", Store.S(Line(harness, 101), "StatusCode"));
-                Assert.Equal("gate", Store.S(Line(harness, 101), "RedemptionCashier"));
-                Assert.Null(Store.S(Line(harness, 102), "StatusCode"));
+                Assert.Equal("U", Store.S(harness.Store.StoredLine(101), "StatusCode"));
+                Assert.Equal("gate", Store.S(harness.Store.StoredLine(101), "RedemptionCashier"));
+                Assert.Null(Store.S(harness.Store.StoredLine(102), "StatusCode"));
 
                 screen = harness.Do("type \"Ticket Number\" 5001-1", "tap icon_search_white.png");
                 Assert.Contains("row: USED", screen);
@@ -87,18 +87,15 @@ namespace VeldeRo.Tests
 
                 screen = harness.Do("tap \"WRONG DATE\"", "tap \"Redeem Selected (1)\"");
                 Assert.Contains("(TicketsPage)", screen);
-                var overrides = Line(harness, 202)["Overrides"].AsArray();
+                var overrides = harness.Store.StoredLine(202)["Overrides"].AsArray();
                 Assert.Equal("WRONG DATE - Adult - EXH", Store.S(overrides.Single(), "DisplayedError"));
 
                 // A line used since the rows were shown is refused with the service's reason.
                 harness.Do("type \"Ticket Number\" 5001-1", "enter \"Ticket Number\"");
-                Line(harness, 101)["StatusCode"] = "U";
+                harness.Store.StoredLine(101)["StatusCode"] = "U";
                 screen = harness.Do("tap \"Redeem Selected (2)\"");
                 Assert.Contains("Error - TalritecAPI error - Conflict:Ticket line already used", screen);
             }
         }
-
-        private static System.Text.Json.Nodes.JsonNode Line(Harness harness, int id) =>
-            harness.Store.Array("Tickets").SelectMany(t => t["Lines"].AsArray()).Single(l => Store.I(l, "TicketLinesId") == id);
     }
 }
