@@ -35,26 +35,25 @@ namespace VeldeRo.Models
         }
 
         /// <summary>
-        /// This only adds entries. Null Ids are skipped, the first venue wins for a repeated Id,
-        /// and existing entries are never replaced or removed.
+        /// Each fill replaces the cache with the venues the service returns now. Null Ids are
+        /// skipped and the first venue wins for a repeated Id.
         /// </summary>
         private void fillVenueList()
         {
+            var venues = new Dictionary<int, Venue>();
             foreach (var venue in Venue.GetAllVenues())
             {
                 if (venue.Id != null)
                 {
-                    if (!_venues.ContainsKey(venue.Id.Value))
+                    if (!venues.ContainsKey(venue.Id.Value))
                     {
-                        _venues[venue.Id.Value] = venue;
+                        venues[venue.Id.Value] = venue;
                     }
                 }
             }
 
+            _venues = venues;
             _lastRefresh = DateTime.Now;
-            // Each fill sets RefreshMinutes back to 0, so another timed refill only happens if a
-            // caller sets it again.
-            _venueRefreshTimeMinutes = 0;
         }
 
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using VeldeRo.Models;
 using System.ComponentModel;
 using Xamarin.Forms;
@@ -361,11 +362,20 @@ namespace VeldeRo.PageModels
             {
                 return new Command(async () =>
                 {
-                    // The ID search runs only when an ID was entered; unlike SearchCommand, this
-                    // path does not catch exceptions.
-                    if (PatronId != null)
+                    try
                     {
-                        patronIdSearch();
+                        // The ID search runs only when an ID was entered.
+                        if (PatronId != null)
+                        {
+                            await patronIdSearch();
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        await MainThread.InvokeOnMainThreadAsync(() =>
+                        {
+                            CoreMethods.DisplayAlert("Error", ex.Message, "OK");
+                        });
                     }
                 });
             }
@@ -377,10 +387,20 @@ namespace VeldeRo.PageModels
             {
                 return new Command(async () =>
                 {
-                    // The name search needs a last name; the postal code may be blank.
-                    if (LastName != null && LastName != "")
+                    try
                     {
-                        patronNameSearch();
+                        // The name search needs a last name; the postal code may be blank.
+                        if (LastName != null && LastName != "")
+                        {
+                            await patronNameSearch();
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        await MainThread.InvokeOnMainThreadAsync(() =>
+                        {
+                            CoreMethods.DisplayAlert("Error", ex.Message, "OK");
+                        });
                     }
                 });
             }
@@ -398,13 +418,12 @@ namespace VeldeRo.PageModels
                         // ID is searched.
                         if (PatronId != null)
                         {
-                            // These searches are async void, so exceptions raised after their
-                            // first await never reach this catch.
-                            patronIdSearch();
+                            // The searches are awaited, so their exceptions reach this catch.
+                            await patronIdSearch();
                         }
                         else if (LastName != null && LastName != "")
                         {
-                            patronNameSearch();
+                            await patronNameSearch();
                         }
                     }
                     catch (Exception ex)
@@ -422,7 +441,7 @@ namespace VeldeRo.PageModels
         /// Outcomes: no match shows an alert; one match opens entry for a member or explains a
         /// missing or expired membership; several matches open a selection list.
         /// </summary>
-        private async void patronIdSearch()
+        private async Task patronIdSearch()
         {
             List<Patron> matchingPatrons = Patron.getPatronByIdOrAltId((int)PatronId);
 
@@ -475,7 +494,7 @@ namespace VeldeRo.PageModels
             }
         }
 
-        private async void patronNameSearch()
+        private async Task patronNameSearch()
         {
             // Matches on last name together with postal code; an empty postal code is passed
             // through as it stands.

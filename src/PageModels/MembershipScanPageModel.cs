@@ -42,6 +42,8 @@ namespace VeldeRo.PageModels
         {
             Device.BeginInvokeOnMainThread(async () =>
             {
+                // A result from a frame read before analysis was paused is dropped.
+                if (!IsAnalyzing) return;
                 try
                 {
                     // Don't analyze anymore frames after we detected one
@@ -60,7 +62,7 @@ namespace VeldeRo.PageModels
                             // no match
                             await MainThread.InvokeOnMainThreadAsync(() =>
                             {
-                                CoreMethods.DisplayAlert("No Match", "No matching record found for Patron ID: " + Result.Text, "OK");
+                                return CoreMethods.DisplayAlert("No Match", "No matching record found for Patron ID: " + Result.Text, "OK");
                             });
                         }
                         else
@@ -69,14 +71,14 @@ namespace VeldeRo.PageModels
                             {
                                 await MainThread.InvokeOnMainThreadAsync(() =>
                                 {
-                                    CoreMethods.PushPageModel<MemberEntryPageModel>(matchingPatrons[0]);
+                                    return CoreMethods.PushPageModel<MemberEntryPageModel>(matchingPatrons[0]);
                                 });
                             }
                             else
                             {
                                 await MainThread.InvokeOnMainThreadAsync(() =>
                                 {
-                                    CoreMethods.PushPageModel<MemberSelectPageModel>(matchingPatrons);
+                                    return CoreMethods.PushPageModel<MemberSelectPageModel>(matchingPatrons);
                                 });
                             }
                         }
@@ -86,21 +88,21 @@ namespace VeldeRo.PageModels
                         // show error
                         await MainThread.InvokeOnMainThreadAsync(() =>
                         {
-                            CoreMethods.DisplayAlert("Error", "Barcode is not numeric - " + Result.Text, "OK");
+                            return CoreMethods.DisplayAlert("Error", "Barcode is not numeric - " + Result.Text, "OK");
                         });
                     }
 
-                    // Analysis resumes only after the lookup finishes, so one card yields one
-                    // result; if an exception is thrown this line is skipped and IsAnalyzing stays
-                    // false.
+                    // Analysis resumes only after the outcome has been shown, so one card yields
+                    // one result; after an exception the catch resumes it.
                     IsAnalyzing = true;
                 }
                 catch (Exception ex)
                 {
                     await MainThread.InvokeOnMainThreadAsync(() =>
                     {
-                        CoreMethods.DisplayAlert("Error", ex.Message, "OK");
+                        return CoreMethods.DisplayAlert("Error", ex.Message, "OK");
                     });
+                    IsAnalyzing = true;
                 }
             });
         });

@@ -285,11 +285,21 @@ namespace VeldeRo.PageModels
         });
         public Command PassNumberCompletedCommand => new Command(async () =>
         {
-            // Empty input is ignored on purpose so that pressing Enter on a blank field raises no
-            // alert.
-            if (PassNumber != null && PassNumber != "")
+            try
             {
-                passNumberSearch();
+                // Empty input is ignored on purpose so that pressing Enter on a blank field raises
+                // no alert.
+                if (PassNumber != null && PassNumber != "")
+                {
+                    passNumberSearch();
+                }
+            }
+            catch (Exception ex)
+            {
+                await MainThread.InvokeOnMainThreadAsync(() =>
+                {
+                    CoreMethods.DisplayAlert("Error", ex.Message, "OK");
+                });
             }
         });
         public Command SearchCommand => new Command(async () =>
@@ -310,10 +320,10 @@ namespace VeldeRo.PageModels
             }
         });
         /// <summary>
-        /// async void: exceptions from the lookup are not observed by the caller, and the UI calls
-        /// are started without waiting for them.
+        /// Exceptions from the lookup reach the caller's catch; the UI calls are started without
+        /// waiting for them.
         /// </summary>
-        private async void passNumberSearch()
+        private void passNumberSearch()
         {
             // Pass numbers are exactly 12 characters; any other length gets the same "no result"
             // alert as an unknown pass, without a lookup.

@@ -41,6 +41,8 @@ namespace VeldeRo.PageModels
         {
             Device.BeginInvokeOnMainThread(async () =>
             {
+                // A result from a frame read before analysis was paused is dropped.
+                if (!IsAnalyzing) return;
                 try
                 {
                     // Don't analyze anymore frames after we detected one
@@ -58,14 +60,14 @@ namespace VeldeRo.PageModels
                                 // success - go to pass entry page
                                 await MainThread.InvokeOnMainThreadAsync(() =>
                                 {
-                                    CoreMethods.PushPageModel<PassEntryPageModel>(pass);
+                                    return CoreMethods.PushPageModel<PassEntryPageModel>(pass);
                                 });
                             }
                             else
                             {
                                 await MainThread.InvokeOnMainThreadAsync(() =>
                                 {
-                                    CoreMethods.DisplayAlert("Invalid Pass", strPassMessage, "OK");
+                                    return CoreMethods.DisplayAlert("Invalid Pass", strPassMessage, "OK");
                                 });
                             }
                         }
@@ -73,29 +75,30 @@ namespace VeldeRo.PageModels
                         {
                             await MainThread.InvokeOnMainThreadAsync(() =>
                             {
-                                CoreMethods.DisplayAlert("Invalid Pass", "No result found for pass#: " + Result.Text, "OK");
+                                return CoreMethods.DisplayAlert("Invalid Pass", "No result found for pass#: " + Result.Text, "OK");
                             });
                         }
                     }
                     else
                     {
                         // pass number must be 12 digits
-                        MainThread.InvokeOnMainThreadAsync(() =>
+                        await MainThread.InvokeOnMainThreadAsync(() =>
                         {
-                            CoreMethods.DisplayAlert("Invalid Pass", "No result found for pass#: " + Result.Text, "OK");
+                            return CoreMethods.DisplayAlert("Invalid Pass", "No result found for pass#: " + Result.Text, "OK");
                         });
                     }
 
-                    // Analysis resumes after the outcome is shown; if an exception is thrown this
-                    // line is skipped and IsAnalyzing stays false.
+                    // Analysis resumes after the outcome is shown; after an exception the catch
+                    // resumes it.
                     IsAnalyzing = true;
                 }
                 catch (Exception ex)
                 {
                     await MainThread.InvokeOnMainThreadAsync(() =>
                     {
-                        CoreMethods.DisplayAlert("Error", ex.Message, "OK");
+                        return CoreMethods.DisplayAlert("Error", ex.Message, "OK");
                     });
+                    IsAnalyzing = true;
                 }
             });
         });

@@ -67,6 +67,9 @@ namespace VeldeRo.PageModels
             if (TodaysEvents.Count == 1)
             {
                 SelectedEvent = TodaysEvents[0];
+                // Becomes the scanner event unless one is stored already, so ViewIsAppearing
+                // keeps it and the admit items are on.
+                AppConfig.ScannerEvent = AppConfig.ScannerEvent ?? SelectedEvent;
             }
         }
 

@@ -72,6 +72,9 @@ namespace VeldeRo.PageModels
                 {
                     Device.BeginInvokeOnMainThread(async () =>
                     {
+                        // A result from a frame read before analysis was paused is dropped, so
+                        // one code pops one page.
+                        if (!IsAnalyzing) return;
                         //Stop any active scanning while page remains open
                         try
                         {
@@ -100,13 +103,14 @@ namespace VeldeRo.PageModels
                                 await MainThread.InvokeOnMainThreadAsync(() => this.CoreMethods.DisplayAlert("Invalid URL", "Scanned text is not a valid URL.", "OK"));
                             }
 
-                            // Analysis resumes after an invalid code; after an exception it stays
-                            // off until the page is reopened.
+                            // Analysis resumes after an invalid code; after an exception the
+                            // catch resumes it.
                             IsAnalyzing = true;
                         }
                         catch (Exception ex)
                         {
                             await MainThread.InvokeOnMainThreadAsync(() => this.CoreMethods.DisplayAlert("Error", ex.Message, "OK"));
+                            IsAnalyzing = true;
                         }
                     });
                 });

@@ -95,6 +95,8 @@ namespace VeldeRo.PageModels
                 {
                     Device.BeginInvokeOnMainThread(async () => 
                     {
+                        // A result from a frame read before analysis was paused is dropped.
+                        if (!IsAnalyzing) return;
                         try
                         {
                                 // Analysis is paused while one result is processed, so the scanner
@@ -105,18 +107,18 @@ namespace VeldeRo.PageModels
                             // Aztec codes containing a dash go to ticket number processing.
                             if (st.Contains("-") && Result.BarcodeFormat == BarcodeFormat.AZTEC) // Match Logic
                             {
-                                TicketProcessHelper.ProcessTicketNumber(st, this);
+                                await TicketProcessHelper.ProcessTicketNumber(st, this);
                             }
                             else if (!st.Contains("-") && (Result.BarcodeFormat == BarcodeFormat.AZTEC || Result.BarcodeFormat == BarcodeFormat.DATA_MATRIX || Result.BarcodeFormat == BarcodeFormat.CODE_39))
                             { 
-                                TicketProcessHelper.ProcessSalesNumber(st, this);
+                                await TicketProcessHelper.ProcessSalesNumber(st, this);
                             }
                             else
                             {
                                 throw new Exception("Invalid barcode type.");
                             }
-                                // Reached only when no exception occurs; after an error
-                                // IsAnalyzing stays false and scanning remains paused.
+                                // Reached once the outcome has been shown; after an error the
+                                // catch resumes analysis when the alert is closed.
                                 IsAnalyzing = true;
                             
                         }
@@ -124,8 +126,9 @@ namespace VeldeRo.PageModels
                         {
                             await MainThread.InvokeOnMainThreadAsync(() =>
                             {
-                                CoreMethods.DisplayAlert("Error", ex.Message, "OK");
+                                return CoreMethods.DisplayAlert("Error", ex.Message, "OK");
                             });
+                            IsAnalyzing = true;
 
                         }
                     });

@@ -7,6 +7,7 @@ using VeldeRo.Interfaces;
 using System.Linq;
 using Xamarin.Essentials;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 
 
 namespace VeldeRo.PageModels
@@ -116,14 +117,12 @@ namespace VeldeRo.PageModels
                         //If tickes is searched, ticketNumber first
                         if (TicketNumber != null && TicketNumber != "")
                         {
-                            // ProcessTicketNumber is async void, so its own exceptions never reach
-                            // this catch; the catch only sees failures thrown before its first
-                            // await.
-                            TicketProcessHelper.ProcessTicketNumber(TicketNumber,this);
+                            // The lookup is awaited, so its exceptions reach this catch.
+                            await TicketProcessHelper.ProcessTicketNumber(TicketNumber,this);
                         }
                         else if (SalesNumber != null && SalesNumber != "")
                         {
-                            TicketProcessHelper.ProcessSalesNumber(SalesNumber,this);
+                            await TicketProcessHelper.ProcessSalesNumber(SalesNumber,this);
                         }
                     }
                     catch (Exception ex)
@@ -145,7 +144,7 @@ namespace VeldeRo.PageModels
                         // format by the helper.
                         if (TicketNumber != null)
                         {
-                            TicketProcessHelper.ProcessTicketNumber(TicketNumber,this);
+                            await TicketProcessHelper.ProcessTicketNumber(TicketNumber,this);
                         }
                     }
                     catch (Exception ex)
@@ -166,7 +165,7 @@ namespace VeldeRo.PageModels
                     {
                         if (SalesNumber != null)
                         {
-                            TicketProcessHelper.ProcessSalesNumber(SalesNumber,this);
+                            await TicketProcessHelper.ProcessSalesNumber(SalesNumber,this);
                         }
                     }
                     catch (Exception ex)
@@ -213,7 +212,7 @@ namespace VeldeRo.PageModels
         /// Handler for hardware scanner reads; it is attached in ViewIsAppearing and detached in
         /// ViewIsDisappearing, so scans only count while this page is shown.
         /// </summary>
-        private void ScannedDataCollected(object sender, StatusEventArgs status)
+        private async void ScannedDataCollected(object sender, StatusEventArgs status)
         {
             try
             {
@@ -226,16 +225,16 @@ namespace VeldeRo.PageModels
 
                 //Validate correct barcode type received for Ticket Number (ie: AZTEC barcode = Aztec Type)
                 if (hasDash && status.BarcodeType == "AZTEC")
-                    TicketProcessHelper.ProcessTicketNumber(ticketNumber,this);
+                    await TicketProcessHelper.ProcessTicketNumber(ticketNumber,this);
                 else if (!hasDash && (status.BarcodeType == "AZTEC" || status.BarcodeType == "DATAMATRIX" || status.BarcodeType == "CODE39"))
-                    TicketProcessHelper.ProcessSalesNumber(ticketNumber,this);
+                    await TicketProcessHelper.ProcessSalesNumber(ticketNumber,this);
                 else
                     throw new Exception("Invalid barcode type.");
             }
 
             catch (Exception ex)
             {
-                // This handler is synchronous, so the alert task is started and not awaited.
+                // The alert task is started and not awaited.
                 MainThread.InvokeOnMainThreadAsync(() => this.CoreMethods.DisplayAlert("Error", ex.Message, "OK"));
             }
         }
@@ -420,7 +419,7 @@ namespace VeldeRo.PageModels
     /// </summary>
     public static class TicketProcessHelper
     {
-        public static async void ProcessTicketNumber(string ticketNumber, VeldeRoBasePageModel sender)
+        public static async Task ProcessTicketNumber(string ticketNumber, VeldeRoBasePageModel sender)
         {
             // Accepts only digits, a dash and digits, e.g. "1042-3"; "1042" or "1042-" fail.
             Regex isTicketNumber = new Regex(@"^\d+\-\d+$");
@@ -452,7 +451,7 @@ namespace VeldeRo.PageModels
             }
         }
 
-        public static async void ProcessSalesNumber(string salesNumber, VeldeRoBasePageModel sender)
+        public static async Task ProcessSalesNumber(string salesNumber, VeldeRoBasePageModel sender)
         {
             int numValue;
             // The sales number must parse as an Int32; longer digit strings fail here even though

@@ -216,7 +216,8 @@ namespace VeldeRo.PageModels
 
     private void removeToolbarItems()
     {
-      Application.Current.MainPage.ToolbarItems.Clear();
+      // The items were added to this model's page, so that is the list cleared.
+      CurrentPage.ToolbarItems.Clear();
     }
 
     public Command LogoutCommand
@@ -288,7 +289,7 @@ namespace VeldeRo.PageModels
         try
         {
           await MainThread.InvokeOnMainThreadAsync(() => {
-            CoreMethods.PopToRoot(true);
+            return CoreMethods.PopToRoot(true);
           });
         }
         catch (Exception e)

@@ -6,7 +6,10 @@ using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using TalritecApi;
 using VeldeRo.Models;
+using Xamarin.Forms;
 using Xunit;
+using ZXing;
+using ZXing.Net.Mobile.Forms;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -62,6 +65,28 @@ namespace VeldeRo.Tests
             }
             return Host.Screen.Render();
         }
+
+        /// <summary>
+        /// Shows a barcode to the camera for two frames before the UI thread runs what the first
+        /// one posted, as a card held in front of it does.
+        /// </summary>
+        public string Hold(BarcodeFormat format, string text)
+        {
+            Host.Ui.Invoke(() =>
+            {
+                var view = ((Grid)((ContentPage)Host.VisiblePage).Content).Children.OfType<ZXingScannerView>().Single();
+                Camera.Show(view, format, text);
+                Camera.Show(view, format, text);
+            });
+            Host.Ui.WaitIdle();
+            return Host.Screen.Render();
+        }
+
+        /// <summary>
+        /// The service changes gate's password, so every later call of the signed-in app fails.
+        /// </summary>
+        public void ChangeGatePassword() =>
+            Store.Array("Users").Single(u => Store.S(u, "UserName") == "gate")["Password"] = "changed";
 
         public string SignIn(string user = "gate", string password = "gate1") =>
             Do("type \"User Name\" " + user, "type Password " + password, "enter Password");

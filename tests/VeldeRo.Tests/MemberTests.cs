@@ -1,6 +1,7 @@
 using System.Linq;
 using TalritecApi;
 using Xunit;
+using ZXing;
 
 namespace VeldeRo.Tests
 {
@@ -57,6 +58,13 @@ namespace VeldeRo.Tests
 
                 screen = harness.Do("tap OK", "scan CODE39 ABC");
                 Assert.Contains("Error - Barcode is not numeric - ABC", screen);
+
+                // A lookup the service fails is alerted, from the return key or the search button.
+                harness.ChangeGatePassword();
+                screen = harness.Do("tap OK", "type \"Patron ID\" 1001", "enter \"Patron ID\"");
+                Assert.Contains("ALERT: Error - TalritecAPI error - Unauthorized", screen);
+                screen = harness.Do("tap OK", "tap icon_search_white.png");
+                Assert.Contains("ALERT: Error - TalritecAPI error - Unauthorized", screen);
             }
         }
 
@@ -78,10 +86,13 @@ namespace VeldeRo.Tests
                 Assert.Contains("Sue Smith", screen);
                 Assert.Contains("(MemberEntryPage)", screen);
 
-                screen = harness.Do("back", "tap \"Scan Card via Camera\"", "camera CODE_39 9001");
+                // A card held up opens one member entry page.
+                harness.Do("back", "tap \"Scan Card via Camera\"");
+                screen = harness.Hold(BarcodeFormat.CODE_39, "9001");
                 Assert.Contains("Mary Member", screen);
+                Assert.Contains("(MembershipScanPage)", harness.Do("back"));
 
-                screen = harness.Do("back", "back", "scan CODE39 1004");
+                screen = harness.Do("back", "scan CODE39 1004");
                 Assert.Contains("(MemberSelectPage)", screen);
             }
         }

@@ -126,6 +126,14 @@ namespace VeldeRo.Tests
                 Assert.Equal("Museum Campus", VenueGroup.GetVenueGroup(1).VenueGroupName);
                 Assert.Single(VenueGroup.GetAllVenueGroups());
                 Assert.Equal("MAIN", VenueList.GetInstance().Venues[1].VenueCode);
+                // Each timed refill takes the service's changes and keeps the interval.
+                VenueList.GetInstance().RefreshMinutes = 5;
+                foreach (string name in new[] { "Great Hall", "Grand Hall" })
+                {
+                    harness.Store.ById("Venues", 1)["VenueName"] = name;
+                    VenueList.GetInstance().LastRefresh = DateTime.Now.AddMinutes(-5);
+                    Assert.Equal(name, VenueList.GetInstance().Venues[1].VenueName);
+                }
 
                 Assert.Equal(new[] { "gate", "office" }, User.LoadAllUsers().Select(u => u.UserName));
                 Assert.All(User.LoadAllUsers(), u => Assert.Null(u.Password));

@@ -1,6 +1,7 @@
 using System.Linq;
 using TalritecApi;
 using Xunit;
+using ZXing;
 
 namespace VeldeRo.Tests
 {
@@ -46,11 +47,22 @@ namespace VeldeRo.Tests
                 screen = harness.Do("tap OK", "scan CODE39 PASS00000003");
                 Assert.Contains("Invalid Pass - Pass PASS00000003 has been voided", screen);
 
-                screen = harness.Do("tap OK", "tap \"Scan Pass via Camera\"", "camera CODE_128 PASS00000002");
+                // A pass held up is alerted once.
+                harness.Do("tap OK", "tap \"Scan Pass via Camera\"");
+                screen = harness.Hold(BarcodeFormat.CODE_128, "PASS00000002");
                 Assert.Contains("Invalid Pass - Pass PASS00000002 expired on 12/31/2020", screen);
+                Assert.Single(harness.Host.Alerts);
 
                 screen = harness.Do("tap OK", "camera QR_CODE PASS00000001");
                 Assert.Contains("(PassEntryPage)", screen);
+
+                // A lookup the service fails is alerted, from the return key or the search button.
+                harness.Do("back", "back");
+                harness.ChangeGatePassword();
+                screen = harness.Do("tap Lookup", "type \"Pass Number\" PASS00000001", "enter \"Pass Number\"");
+                Assert.Contains("ALERT: Error - TalritecAPI error - Unauthorized", screen);
+                screen = harness.Do("tap OK", "tap icon_search_white.png");
+                Assert.Contains("ALERT: Error - TalritecAPI error - Unauthorized", screen);
             }
         }
     }

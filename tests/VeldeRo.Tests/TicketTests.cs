@@ -1,6 +1,7 @@
 using System.Linq;
 using TalritecApi;
 using Xunit;
+using ZXing;
 
 namespace VeldeRo.Tests
 {
@@ -39,10 +40,16 @@ namespace VeldeRo.Tests
             using (var harness = new Harness())
             {
                 harness.Open("Admit Ticket");
-                string screen = harness.Do("tap \"Scan Ticket via Camera\"", "camera AZTEC 5001-1");
-                Assert.Contains("row: Adult - EXH", screen);
+                string screen = harness.Do("tap \"Scan Ticket via Camera\"", "camera CODE_39 5001-1");
+                Assert.Contains("ALERT: Error - Invalid barcode type.", screen);
 
-                screen = harness.Do("back", "back", "tap \"Scan Ticket via Camera\"", "camera CODE_39 5002");
+                // Closing the alert resumes the camera; a ticket held up opens one redeem page.
+                harness.Do("tap OK");
+                screen = harness.Hold(BarcodeFormat.AZTEC, "5001-1");
+                Assert.Contains("row: Adult - EXH", screen);
+                Assert.Contains("(TicketScanPage)", harness.Do("back"));
+
+                screen = harness.Do("back", "tap \"Scan Ticket via Camera\"", "camera CODE_39 5002");
                 Assert.Contains("Ticket 5002-1", screen);
 
                 screen = harness.Do("back", "back", "scan DATAMATRIX 5003");
@@ -71,6 +78,13 @@ namespace VeldeRo.Tests
 
                 screen = harness.Do("tap OK", "type \"Sales Number\" 12a", "enter \"Sales Number\"");
                 Assert.Contains("Error - Sales Number has incorrect format - 12a", screen);
+
+                // A lookup the service fails is alerted, typed or scanned.
+                harness.ChangeGatePassword();
+                screen = harness.Do("tap OK", "type \"Ticket Number\" 5001-1", "enter \"Ticket Number\"");
+                Assert.Contains("ALERT: Error - TalritecAPI error - Unauthorized", screen);
+                screen = harness.Do("tap OK", "scan AZTEC 5001-1");
+                Assert.Contains("ALERT: Error - TalritecAPI error - Unauthorized", screen);
             }
         }
 
