@@ -1,4 +1,3 @@
-using EventArgsCache = VeldeRo.PropertyChangedEventArgsCache;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -73,7 +72,7 @@ namespace VeldeRo.Models
       {
         if (_id == value) return;
         _id = value;
-        OnItemChanged(EventArgsCache.Id);
+        OnItemChanged(PropertyChangedEventArgsCache.Id);
       }
     }
 
@@ -84,7 +83,7 @@ namespace VeldeRo.Models
       {
         if (string.Equals(_admission_category, value, StringComparison.Ordinal)) return;
         _admission_category = value;
-        OnItemChanged(EventArgsCache.Category);
+        OnItemChanged(PropertyChangedEventArgsCache.Category);
       }
     }
 
@@ -95,7 +94,7 @@ namespace VeldeRo.Models
       {
         if (string.Equals(_admission_name, value, StringComparison.Ordinal)) return;
         _admission_name = value;
-        OnItemChanged(EventArgsCache.AdmissionName);
+        OnItemChanged(PropertyChangedEventArgsCache.AdmissionName);
       }
     }
 
@@ -106,7 +105,7 @@ namespace VeldeRo.Models
       {
         if (_public_sales == value) return;
         _public_sales = value;
-        OnItemChanged(EventArgsCache.PublicSales);
+        OnItemChanged(PropertyChangedEventArgsCache.PublicSales);
       }
     }
 
@@ -117,7 +116,7 @@ namespace VeldeRo.Models
       {
         if (_member_sales == value) return;
         _member_sales = value;
-        OnItemChanged(EventArgsCache.MemberSales);
+        OnItemChanged(PropertyChangedEventArgsCache.MemberSales);
       }
     }
 
@@ -128,7 +127,7 @@ namespace VeldeRo.Models
       {
         if (_group_sales == value) return;
         _group_sales = value;
-        OnItemChanged(EventArgsCache.GroupSales);
+        OnItemChanged(PropertyChangedEventArgsCache.GroupSales);
       }
     }
 
@@ -139,7 +138,7 @@ namespace VeldeRo.Models
       {
         if (_school_sales == value) return;
         _school_sales = value;
-        OnItemChanged(EventArgsCache.SchoolSales);
+        OnItemChanged(PropertyChangedEventArgsCache.SchoolSales);
       }
     }
 
@@ -153,7 +152,7 @@ namespace VeldeRo.Models
       {
         if (_patron_ed_sales == value) return;
         _patron_ed_sales = value;
-        OnItemChanged(EventArgsCache.CampSales);
+        OnItemChanged(PropertyChangedEventArgsCache.CampSales);
       }
     }
 
@@ -166,7 +165,7 @@ namespace VeldeRo.Models
         // nothing.
         if (Equals(OrderId, value)) return;
         _order_id = value;
-        OnItemChanged(EventArgsCache.OrderId);
+        OnItemChanged(PropertyChangedEventArgsCache.OrderId);
       }
     }
 
@@ -177,7 +176,7 @@ namespace VeldeRo.Models
       {
         if (_category_group_id == value) return;
         _category_group_id = value;
-        OnItemChanged(EventArgsCache.CategoryGroupId);
+        OnItemChanged(PropertyChangedEventArgsCache.CategoryGroupId);
       }
     }
 
@@ -188,7 +187,7 @@ namespace VeldeRo.Models
       {
         if (_retired == value) return;
         _retired = value;
-        OnItemChanged(EventArgsCache.Retired);
+        OnItemChanged(PropertyChangedEventArgsCache.Retired);
       }
     }
 
@@ -199,7 +198,7 @@ namespace VeldeRo.Models
       {
         if (_quantity == value) return;
         _quantity = value;
-        OnItemChanged(EventArgsCache.Quantity);
+        OnItemChanged(PropertyChangedEventArgsCache.Quantity);
       }
     }
 
@@ -210,7 +209,7 @@ namespace VeldeRo.Models
       {
         if (_allow_web_booking == value) return;
         _allow_web_booking = value;
-        OnItemChanged(EventArgsCache.AllowWebBooking);
+        OnItemChanged(PropertyChangedEventArgsCache.AllowWebBooking);
       }
     }
 
@@ -221,7 +220,7 @@ namespace VeldeRo.Models
       {
         if (_count_attendance == value) return;
         _count_attendance = value;
-        OnItemChanged(EventArgsCache.CountAttendance);
+        OnItemChanged(PropertyChangedEventArgsCache.CountAttendance);
       }
     }
 
@@ -232,7 +231,7 @@ namespace VeldeRo.Models
       {
         if (Equals(MemberCategoryId, value)) return;
         _member_category_id = value;
-        OnItemChanged(EventArgsCache.MemberCategoryId);
+        OnItemChanged(PropertyChangedEventArgsCache.MemberCategoryId);
       }
     }
 
@@ -243,7 +242,7 @@ namespace VeldeRo.Models
       {
         if (_allow_web_discounts == value) return;
         _allow_web_discounts = value;
-        OnItemChanged(EventArgsCache.AllowWebDiscounts);
+        OnItemChanged(PropertyChangedEventArgsCache.AllowWebDiscounts);
       }
     }
 
@@ -254,7 +253,7 @@ namespace VeldeRo.Models
       {
         if (_allow_kiosk_booking == value) return;
         _allow_kiosk_booking = value;
-        OnItemChanged(EventArgsCache.AllowKioskBooking);
+        OnItemChanged(PropertyChangedEventArgsCache.AllowKioskBooking);
       }
     }
 
@@ -265,7 +264,7 @@ namespace VeldeRo.Models
       {
         if (_allow_kiosk_discounts == value) return;
         _allow_kiosk_discounts = value;
-        OnItemChanged(EventArgsCache.AllowKioskDiscounts);
+        OnItemChanged(PropertyChangedEventArgsCache.AllowKioskDiscounts);
       }
     }
 
@@ -276,7 +275,7 @@ namespace VeldeRo.Models
       {
         if (_update_availability == value) return;
         _update_availability = value;
-        OnItemChanged(EventArgsCache.UpdateAvailability);
+        OnItemChanged(PropertyChangedEventArgsCache.UpdateAvailability);
       }
     }
     #endregion

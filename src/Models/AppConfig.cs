@@ -1,4 +1,3 @@
-using EventArgsCache = VeldeRo.PropertyChangedEventArgsCache;
 using System;
 using System.ComponentModel;
 using Newtonsoft.Json;
@@ -92,7 +91,7 @@ namespace VeldeRo.Models
       {
         if (Equals(_user, value)) return;
         _user = value;
-        OnItemChanged(EventArgsCache.User);
+        OnItemChanged(PropertyChangedEventArgsCache.User);
       }
     }
 
@@ -108,7 +107,7 @@ namespace VeldeRo.Models
             {
                 if (string.Equals(TalritecAPIBaseUrl, value, StringComparison.Ordinal)) return;
                 Settings.TalritecAPIBaseUrl = value;
-                OnItemChanged(EventArgsCache.TalritecAPIBaseUrl);
+                OnItemChanged(PropertyChangedEventArgsCache.TalritecAPIBaseUrl);
             }
         }
 
@@ -119,7 +118,7 @@ namespace VeldeRo.Models
       {
         if (_logoutTimeMinutes == value) return;
         _logoutTimeMinutes = value;
-        OnItemChanged(EventArgsCache.LogoutTimeMinutes);
+        OnItemChanged(PropertyChangedEventArgsCache.LogoutTimeMinutes);
       }
     }
 
@@ -130,7 +129,7 @@ namespace VeldeRo.Models
       {
         if (_venueCacheRefreshMinutes == value) return;
         _venueCacheRefreshMinutes = value;
-        OnItemChanged(EventArgsCache.VenueCacheRefreshMinutes);
+        OnItemChanged(PropertyChangedEventArgsCache.VenueCacheRefreshMinutes);
       }
     }
 
@@ -141,7 +140,7 @@ namespace VeldeRo.Models
       {
         if (_hasZebraScanner == value) return;
         _hasZebraScanner = value;
-        OnItemChanged(EventArgsCache.HasZebraScanner);
+        OnItemChanged(PropertyChangedEventArgsCache.HasZebraScanner);
       }
     }
 
@@ -152,7 +151,7 @@ namespace VeldeRo.Models
       {
         if (string.Equals(_member_ticket_limit_type, value, StringComparison.Ordinal)) return;
         _member_ticket_limit_type = value;
-        OnItemChanged(EventArgsCache.MemberTicketLimitType);
+        OnItemChanged(PropertyChangedEventArgsCache.MemberTicketLimitType);
       }
     }
 
@@ -181,7 +180,7 @@ namespace VeldeRo.Models
         // stored 0 remains.
         if (Equals(UntimedScanLimit, value)) return;
         _untimed_scan_limit = value;
-        OnItemChanged(EventArgsCache.UntimedScanLimit);
+        OnItemChanged(PropertyChangedEventArgsCache.UntimedScanLimit);
       }
     }
 
@@ -194,8 +193,8 @@ namespace VeldeRo.Models
         _scanner_event = value;
         // ScannerPerfEventLabel is computed from the three selections, so each selection setter
         // also announces that the label changed.
-        OnItemChanged(EventArgsCache.ScannerPerfEventLabel);
-        OnItemChanged(EventArgsCache.ScannerEvent);
+        OnItemChanged(PropertyChangedEventArgsCache.ScannerPerfEventLabel);
+        OnItemChanged(PropertyChangedEventArgsCache.ScannerEvent);
       }
     }
 
@@ -206,8 +205,8 @@ namespace VeldeRo.Models
       {
         if (Equals(_scanner_performance, value)) return;
         _scanner_performance = value;
-        OnItemChanged(EventArgsCache.ScannerPerfEventLabel);
-        OnItemChanged(EventArgsCache.ScannerPerformance);
+        OnItemChanged(PropertyChangedEventArgsCache.ScannerPerfEventLabel);
+        OnItemChanged(PropertyChangedEventArgsCache.ScannerPerformance);
       }
     }
 
@@ -218,8 +217,8 @@ namespace VeldeRo.Models
       {
         if (Equals(_scanner_ticket_type, value)) return;
         _scanner_ticket_type = value;
-        OnItemChanged(EventArgsCache.ScannerPerfEventLabel);
-        OnItemChanged(EventArgsCache.ScannerTicketType);
+        OnItemChanged(PropertyChangedEventArgsCache.ScannerPerfEventLabel);
+        OnItemChanged(PropertyChangedEventArgsCache.ScannerTicketType);
       }
     }
     #endregion

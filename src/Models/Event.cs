@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Newtonsoft.Json;
-using EventArgsCache = VeldeRo.PropertyChangedEventArgsCache;
 
 namespace VeldeRo.Models
 {
@@ -43,7 +42,7 @@ namespace VeldeRo.Models
             {
                 if (_id == value) return;
                 _id = value;
-                OnPropertyChanged(EventArgsCache.Id);
+                OnPropertyChanged(PropertyChangedEventArgsCache.Id);
             }
         }
 
@@ -54,8 +53,8 @@ namespace VeldeRo.Models
             {
                 if (string.Equals(_event_code, value, StringComparison.Ordinal)) return;
                 _event_code = value;
-                OnPropertyChanged(EventArgsCache.SelectEventLabel);
-                OnPropertyChanged(EventArgsCache.EventCode);
+                OnPropertyChanged(PropertyChangedEventArgsCache.SelectEventLabel);
+                OnPropertyChanged(PropertyChangedEventArgsCache.EventCode);
             }
         }
 
@@ -66,8 +65,8 @@ namespace VeldeRo.Models
             {
                 if (Equals(_venue, value)) return;
                 _venue = value;
-                OnPropertyChanged(EventArgsCache.SelectEventLabel);
-                OnPropertyChanged(EventArgsCache.Venue);
+                OnPropertyChanged(PropertyChangedEventArgsCache.SelectEventLabel);
+                OnPropertyChanged(PropertyChangedEventArgsCache.Venue);
             }
         }
 
@@ -78,7 +77,7 @@ namespace VeldeRo.Models
             {
                 if (_is_untimed == value) return;
                 _is_untimed = value;
-                OnPropertyChanged(EventArgsCache.IsUntimed);
+                OnPropertyChanged(PropertyChangedEventArgsCache.IsUntimed);
             }
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Newtonsoft.Json;
-using EventArgsCache = VeldeRo.PropertyChangedEventArgsCache;
 
 namespace VeldeRo.Models
 {
@@ -68,7 +67,7 @@ namespace VeldeRo.Models
             {
                 if (PatronId == value) return;
                 _patron_id = value;
-                OnPropertyChanged(EventArgsCache.PatronId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.PatronId);
             }
         }
 
@@ -79,8 +78,8 @@ namespace VeldeRo.Models
             {
                 if (string.Equals(_first_name, value, StringComparison.Ordinal)) return;
                 _first_name = value;
-                OnPropertyChanged(EventArgsCache.FullName);
-                OnPropertyChanged(EventArgsCache.FirstName);
+                OnPropertyChanged(PropertyChangedEventArgsCache.FullName);
+                OnPropertyChanged(PropertyChangedEventArgsCache.FirstName);
             }
         }
 
@@ -91,8 +90,8 @@ namespace VeldeRo.Models
             {
                 if (string.Equals(_last_name, value, StringComparison.Ordinal)) return;
                 _last_name = value;
-                OnPropertyChanged(EventArgsCache.FullName);
-                OnPropertyChanged(EventArgsCache.LastName);
+                OnPropertyChanged(PropertyChangedEventArgsCache.FullName);
+                OnPropertyChanged(PropertyChangedEventArgsCache.LastName);
             }
         }
 
@@ -112,9 +111,9 @@ namespace VeldeRo.Models
             {
                 if (MembershipExpirationDate == value) return;
                 _membership_expiration_date = value;
-                OnPropertyChanged(EventArgsCache.IsMember);
-                OnPropertyChanged(EventArgsCache.MembershipStatus);
-                OnPropertyChanged(EventArgsCache.MembershipExpirationDate);
+                OnPropertyChanged(PropertyChangedEventArgsCache.IsMember);
+                OnPropertyChanged(PropertyChangedEventArgsCache.MembershipStatus);
+                OnPropertyChanged(PropertyChangedEventArgsCache.MembershipExpirationDate);
             }
         }
 
@@ -145,9 +144,9 @@ namespace VeldeRo.Models
             {
                 if (_family_members == value) return;
                 _family_members = value ?? new List<Patron>();
-                OnPropertyChanged(EventArgsCache.NumberInFamily);
-                OnPropertyChanged(EventArgsCache.FamilyMemberList);
-                OnPropertyChanged(EventArgsCache.FamilyMembers);
+                OnPropertyChanged(PropertyChangedEventArgsCache.NumberInFamily);
+                OnPropertyChanged(PropertyChangedEventArgsCache.FamilyMemberList);
+                OnPropertyChanged(PropertyChangedEventArgsCache.FamilyMembers);
             }
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Newtonsoft.Json;
-using EventArgsCache = VeldeRo.PropertyChangedEventArgsCache;
 
 namespace VeldeRo.Models
 {
@@ -80,7 +79,7 @@ namespace VeldeRo.Models
             {
                 if (string.Equals(_pass_number, value, StringComparison.Ordinal)) return;
                 _pass_number = value;
-                OnPropertyChanged(EventArgsCache.PassNumber);
+                OnPropertyChanged(PropertyChangedEventArgsCache.PassNumber);
             }
         }
 
@@ -91,7 +90,7 @@ namespace VeldeRo.Models
             {
                 if (PatronId == value) return;
                 _patron_id = value;
-                OnPropertyChanged(EventArgsCache.PatronId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.PatronId);
             }
         }
 
@@ -102,7 +101,7 @@ namespace VeldeRo.Models
             {
                 if (BeginDate == value) return;
                 _begin_date = value;
-                OnPropertyChanged(EventArgsCache.BeginDate);
+                OnPropertyChanged(PropertyChangedEventArgsCache.BeginDate);
             }
         }
 
@@ -113,7 +112,7 @@ namespace VeldeRo.Models
             {
                 if (ExpirationDate == value) return;
                 _expiration_date = value;
-                OnPropertyChanged(EventArgsCache.ExpirationDate);
+                OnPropertyChanged(PropertyChangedEventArgsCache.ExpirationDate);
             }
         }
 
@@ -160,7 +159,7 @@ namespace VeldeRo.Models
             {
                 if (_admission_categories == value) return;
                 _admission_categories = value;
-                OnPropertyChanged(EventArgsCache.AdmissionCategories);
+                OnPropertyChanged(PropertyChangedEventArgsCache.AdmissionCategories);
             }
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Newtonsoft.Json;
-using EventArgsCache = VeldeRo.PropertyChangedEventArgsCache;
 
 namespace VeldeRo.Models
 {
@@ -42,7 +41,7 @@ namespace VeldeRo.Models
             {
                 if (_id == value) return;
                 _id = value;
-                OnPropertyChanged(EventArgsCache.Id);
+                OnPropertyChanged(PropertyChangedEventArgsCache.Id);
             }
         }
 
@@ -53,8 +52,8 @@ namespace VeldeRo.Models
             {
                 if (_performance_time == value) return;
                 _performance_time = value;
-                OnPropertyChanged(EventArgsCache.SelectPerformanceLabel);
-                OnPropertyChanged(EventArgsCache.PerformanceTime);
+                OnPropertyChanged(PropertyChangedEventArgsCache.SelectPerformanceLabel);
+                OnPropertyChanged(PropertyChangedEventArgsCache.PerformanceTime);
             }
         }
 
@@ -65,7 +64,7 @@ namespace VeldeRo.Models
             {
                 if (_default_selection == value) return;
                 _default_selection = value;
-                OnPropertyChanged(EventArgsCache.DefaultSelection);
+                OnPropertyChanged(PropertyChangedEventArgsCache.DefaultSelection);
             }
         }
 

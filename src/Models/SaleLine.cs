@@ -1,4 +1,3 @@
-using DataField = VeldeRo.PropertyChangedEventArgsCache;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -87,9 +86,9 @@ namespace VeldeRo.Models
                 // raises nothing. Changing 5 to null raises one event.
                 if(_id == value) return;
                 _id = value;
-                // The event args come from DataField. A new property needs its own DataField
-                // entry, and that entry's property name is what bindings match against.
-                OnPropertyChanged(DataField.Id);
+                // The event args come from PropertyChangedEventArgsCache. A new property needs its own entry
+                // there, and that entry's property name is what bindings match against.
+                OnPropertyChanged(PropertyChangedEventArgsCache.Id);
             }
         }
         public int? SalesNumber
@@ -99,7 +98,7 @@ namespace VeldeRo.Models
             {
                 if (SalesNumber == value) return;
                 _sales_number = value;
-                OnPropertyChanged(DataField.SalesNumber);
+                OnPropertyChanged(PropertyChangedEventArgsCache.SalesNumber);
             }
         }
         public int? LineNumber
@@ -109,7 +108,7 @@ namespace VeldeRo.Models
             {
                 if (LineNumber == value) return;
                 _line_number = value;
-                OnPropertyChanged(DataField.LineNumber);
+                OnPropertyChanged(PropertyChangedEventArgsCache.LineNumber);
             }
         }
         public DateTime? AdmissionDate
@@ -121,7 +120,7 @@ namespace VeldeRo.Models
                 // instant with a different Kind is skipped, and the old Kind is kept.
                 if (AdmissionDate == value) return;
                 _admission_date = value;
-                OnPropertyChanged(DataField.AdmissionDate);
+                OnPropertyChanged(PropertyChangedEventArgsCache.AdmissionDate);
             }
         }
         public DateTime? AdmissionTime
@@ -131,7 +130,7 @@ namespace VeldeRo.Models
             {
                 if (AdmissionTime == value) return;
                 _admission_time = value;
-                OnPropertyChanged(DataField.AdmissionTime);
+                OnPropertyChanged(PropertyChangedEventArgsCache.AdmissionTime);
             }
         }
         public int? PerformanceId
@@ -141,7 +140,7 @@ namespace VeldeRo.Models
             {
                 if (PerformanceId == value) return;
                 _performance_id = value;
-                OnPropertyChanged(DataField.PerformanceId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.PerformanceId);
             }
         }
         public int? EventId
@@ -151,7 +150,7 @@ namespace VeldeRo.Models
             {
                 if (EventId == value) return;
                 _event_id = value;
-                OnPropertyChanged(DataField.EventId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.EventId);
             }
         }
         public int? VenueId
@@ -161,7 +160,7 @@ namespace VeldeRo.Models
             {
                 if (VenueId == value) return;
                 _venue_id = value;
-                OnPropertyChanged(DataField.VenueId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.VenueId);
             }
         }
         public int? TicketTypeId
@@ -171,7 +170,7 @@ namespace VeldeRo.Models
             {
                 if (TicketTypeId == value) return;
                 _ticket_type_id = value;
-                OnPropertyChanged(DataField.TicketTypeId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.TicketTypeId);
             }
         }
         public int? AdmissionCategoryId
@@ -181,7 +180,7 @@ namespace VeldeRo.Models
             {
                 if (AdmissionCategoryId == value) return;
                 _admission_category_id = value;
-                OnPropertyChanged(DataField.AdmissionCategoryId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.AdmissionCategoryId);
             }
         }
         public int? DiscountId
@@ -191,7 +190,7 @@ namespace VeldeRo.Models
             {
                 if (DiscountId == value) return;
                 _discount_id = value;
-                OnPropertyChanged(DataField.DiscountId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.DiscountId);
             }
         }
         public int? CategoryNumber
@@ -201,7 +200,7 @@ namespace VeldeRo.Models
             {
                 if (CategoryNumber == value) return;
                 _category_number = value;
-                OnPropertyChanged(DataField.CategoryNumber);
+                OnPropertyChanged(PropertyChangedEventArgsCache.CategoryNumber);
             }
         }
         public int? DiscountNumber
@@ -211,7 +210,7 @@ namespace VeldeRo.Models
             {
                 if (DiscountNumber == value) return;
                 _discount_number = value;
-                OnPropertyChanged(DataField.DiscountNumber);
+                OnPropertyChanged(PropertyChangedEventArgsCache.DiscountNumber);
             }
         }
         public decimal? BasePrice
@@ -223,7 +222,7 @@ namespace VeldeRo.Models
                 // and the stored value keeps its single decimal place when formatted.
                 if (BasePrice == value) return;
                 _base_price = value;
-                OnPropertyChanged(DataField.BasePrice);
+                OnPropertyChanged(PropertyChangedEventArgsCache.BasePrice);
             }
         }
         public decimal? LinePrice
@@ -233,7 +232,7 @@ namespace VeldeRo.Models
             {
                 if (LinePrice == value) return;
                 _line_price = value;
-                OnPropertyChanged(DataField.LinePrice);
+                OnPropertyChanged(PropertyChangedEventArgsCache.LinePrice);
             }
         }
         public string Cashier
@@ -246,7 +245,7 @@ namespace VeldeRo.Models
                 // different.
                 if (_cashier == value) return;
                 _cashier = value;
-                OnPropertyChanged(DataField.Cashier);
+                OnPropertyChanged(PropertyChangedEventArgsCache.Cashier);
             }
         }
         public int? FamilyId
@@ -256,7 +255,7 @@ namespace VeldeRo.Models
             {
                 if (FamilyId == value) return;
                 _family_id = value;
-                OnPropertyChanged(DataField.FamilyId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.FamilyId);
             }
         }
         public decimal? RevenuePercent
@@ -266,7 +265,7 @@ namespace VeldeRo.Models
             {
                 if (RevenuePercent == value) return;
                 _revenue_percent = value;
-                OnPropertyChanged(DataField.RevenuePercent);
+                OnPropertyChanged(PropertyChangedEventArgsCache.RevenuePercent);
             }
         }
         public bool? IsRefund
@@ -278,7 +277,7 @@ namespace VeldeRo.Models
                 // raises an event.
                 if (IsRefund == value) return;
                 _is_refund = value;
-                OnPropertyChanged(DataField.IsRefund);
+                OnPropertyChanged(PropertyChangedEventArgsCache.IsRefund);
             }
         }
         public int? RefundId
@@ -288,7 +287,7 @@ namespace VeldeRo.Models
             {
                 if (RefundId == value) return;
                 _refund_id = value;
-                OnPropertyChanged(DataField.RefundId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.RefundId);
             }
         }
         public int? SalesType
@@ -298,7 +297,7 @@ namespace VeldeRo.Models
             {
                 if (SalesType == value) return;
                 _sales_type = value;
-                OnPropertyChanged(DataField.SalesType);
+                OnPropertyChanged(PropertyChangedEventArgsCache.SalesType);
             }
         }
         public bool? IsPrinted
@@ -308,7 +307,7 @@ namespace VeldeRo.Models
             {
                 if (IsPrinted == value) return;
                 _is_printed = value;
-                OnPropertyChanged(DataField.IsPrinted);
+                OnPropertyChanged(PropertyChangedEventArgsCache.IsPrinted);
             }
         }
         public int? ControlValue
@@ -318,7 +317,7 @@ namespace VeldeRo.Models
             {
                 if (ControlValue == value) return;
                 _control_value = value;
-                OnPropertyChanged(DataField.ControlValue);
+                OnPropertyChanged(PropertyChangedEventArgsCache.ControlValue);
             }
         }
         public int? PaymentMethod
@@ -328,7 +327,7 @@ namespace VeldeRo.Models
             {
                 if (PaymentMethod == value) return;
                 _payment_method = value;
-                OnPropertyChanged(DataField.PaymentMethod);
+                OnPropertyChanged(PropertyChangedEventArgsCache.PaymentMethod);
             }
         }
         public int? RefundMethod
@@ -338,7 +337,7 @@ namespace VeldeRo.Models
             {
                 if (RefundMethod == value) return;
                 _refund_method = value;
-                OnPropertyChanged(DataField.RefundMethod);
+                OnPropertyChanged(PropertyChangedEventArgsCache.RefundMethod);
             }
         }
         public DateTime? PaymentDate
@@ -348,7 +347,7 @@ namespace VeldeRo.Models
             {
                 if (PaymentDate == value) return;
                 _payment_date = value;
-                OnPropertyChanged(DataField.PaymentDate);
+                OnPropertyChanged(PropertyChangedEventArgsCache.PaymentDate);
             }
         }
         public DateTime? RefundDate
@@ -358,7 +357,7 @@ namespace VeldeRo.Models
             {
                 if (RefundDate == value) return;
                 _refund_date = value;
-                OnPropertyChanged(DataField.RefundDate);
+                OnPropertyChanged(PropertyChangedEventArgsCache.RefundDate);
             }
         }
         /// <summary>
@@ -373,7 +372,7 @@ namespace VeldeRo.Models
             {
                 if (LineType == value) return;
                 _line_type = value;
-                OnPropertyChanged(DataField.LineType);
+                OnPropertyChanged(PropertyChangedEventArgsCache.LineType);
             }
         }
         public int? PatronId
@@ -383,7 +382,7 @@ namespace VeldeRo.Models
             {
                 if (PatronId == value) return;
                 _patron_id = value;
-                OnPropertyChanged(DataField.PatronId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.PatronId);
             }
         }
         public DateTime? SalesDate
@@ -393,7 +392,7 @@ namespace VeldeRo.Models
             {
                 if (SalesDate == value) return;
                 _sales_date = value;
-                OnPropertyChanged(DataField.SalesDate);
+                OnPropertyChanged(PropertyChangedEventArgsCache.SalesDate);
             }
         }
         public int? GiftNumber
@@ -403,7 +402,7 @@ namespace VeldeRo.Models
             {
                 if (GiftNumber == value) return;
                 _gift_number = value;
-                OnPropertyChanged(DataField.GiftNumber);
+                OnPropertyChanged(PropertyChangedEventArgsCache.GiftNumber);
             }
         }
         public int? OldNumber
@@ -413,7 +412,7 @@ namespace VeldeRo.Models
             {
                 if (OldNumber == value) return;
                 _old_number = value;
-                OnPropertyChanged(DataField.OldNumber);
+                OnPropertyChanged(PropertyChangedEventArgsCache.OldNumber);
             }
         }
         /// <summary>
@@ -427,7 +426,7 @@ namespace VeldeRo.Models
             {
                 if (_is_paid == value) return;
                 _is_paid = value;
-                OnPropertyChanged(DataField.IsPaid);
+                OnPropertyChanged(PropertyChangedEventArgsCache.IsPaid);
             }
         }
         public int? AddonVenue
@@ -437,7 +436,7 @@ namespace VeldeRo.Models
             {
                 if (AddonVenue == value) return;
                 _addon_venue = value;
-                OnPropertyChanged(DataField.AddonVenue);
+                OnPropertyChanged(PropertyChangedEventArgsCache.AddonVenue);
             }
         }
         public decimal? AddonPrice
@@ -447,7 +446,7 @@ namespace VeldeRo.Models
             {
                 if (AddonPrice == value) return;
                 _addon_price = value;
-                OnPropertyChanged(DataField.AddonPrice);
+                OnPropertyChanged(PropertyChangedEventArgsCache.AddonPrice);
             }
         }
         public DateTime? ConfirmationLetterDate
@@ -457,7 +456,7 @@ namespace VeldeRo.Models
             {
                 if (ConfirmationLetterDate == value) return;
                 _confirmation_letter_date = value;
-                OnPropertyChanged(DataField.ConfirmationLetterDate);
+                OnPropertyChanged(PropertyChangedEventArgsCache.ConfirmationLetterDate);
             }
         }
         public string LineNotes
@@ -467,7 +466,7 @@ namespace VeldeRo.Models
             {
                 if (_line_notes == value) return;
                 _line_notes = value;
-                OnPropertyChanged(DataField.LineNotes);
+                OnPropertyChanged(PropertyChangedEventArgsCache.LineNotes);
             }
         }
         public DateTime? Dtimestamp
@@ -477,7 +476,7 @@ namespace VeldeRo.Models
             {
                 if (_dtimestamp == value) return;
                 _dtimestamp = value;
-                OnPropertyChanged(DataField.Dtimestamp);
+                OnPropertyChanged(PropertyChangedEventArgsCache.Dtimestamp);
             }
         }
         public int? MachineId
@@ -487,7 +486,7 @@ namespace VeldeRo.Models
             {
                 if (MachineId == value) return;
                 _machine_id = value;
-                OnPropertyChanged(DataField.MachineId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.MachineId);
             }
         }
         public int? SalesCartItemId
@@ -497,7 +496,7 @@ namespace VeldeRo.Models
             {
                 if (SalesCartItemId == value) return;
                 _sales_cart_item_id = value;
-                OnPropertyChanged(DataField.SalesCartItemId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.SalesCartItemId);
             }
         }
         public int? ConsignmentNumber
@@ -507,7 +506,7 @@ namespace VeldeRo.Models
             {
                 if (ConsignmentNumber == value) return;
                 _consignment_number = value;
-                OnPropertyChanged(DataField.ConsignmentNumber);
+                OnPropertyChanged(PropertyChangedEventArgsCache.ConsignmentNumber);
             }
         }
         public int? GiftCardId
@@ -517,7 +516,7 @@ namespace VeldeRo.Models
             {
                 if (GiftCardId == value) return;
                 _gift_card_id = value;
-                OnPropertyChanged(DataField.GiftCardId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.GiftCardId);
             }
         }
         public string GiftCardNumber
@@ -527,7 +526,7 @@ namespace VeldeRo.Models
             {
                 if (_gift_card_number == value) return;
                 _gift_card_number = value;
-                OnPropertyChanged(DataField.GiftCardNumber);
+                OnPropertyChanged(PropertyChangedEventArgsCache.GiftCardNumber);
             }
         }
         public string GiftType
@@ -537,7 +536,7 @@ namespace VeldeRo.Models
             {
                 if (_gift_type == value) return;
                 _gift_type = value;
-                OnPropertyChanged(DataField.GiftType);
+                OnPropertyChanged(PropertyChangedEventArgsCache.GiftType);
             }
         }
         public decimal? Tax
@@ -547,7 +546,7 @@ namespace VeldeRo.Models
             {
                 if (_tax == value) return;
                 _tax = value;
-                OnPropertyChanged(DataField.Tax);
+                OnPropertyChanged(PropertyChangedEventArgsCache.Tax);
             }
         }
         public decimal? Tax1
@@ -557,7 +556,7 @@ namespace VeldeRo.Models
             {
                 if (_tax1 == value) return;
                 _tax1 = value;
-                OnPropertyChanged(DataField.Tax1);
+                OnPropertyChanged(PropertyChangedEventArgsCache.Tax1);
             }
         }
         public decimal? Tax2
@@ -567,7 +566,7 @@ namespace VeldeRo.Models
             {
                 if (_tax2 == value) return;
                 _tax2 = value;
-                OnPropertyChanged(DataField.Tax2);
+                OnPropertyChanged(PropertyChangedEventArgsCache.Tax2);
             }
         }
         public decimal? Tax3
@@ -577,7 +576,7 @@ namespace VeldeRo.Models
             {
                 if (_tax3 == value) return;
                 _tax3 = value;
-                OnPropertyChanged(DataField.Tax3);
+                OnPropertyChanged(PropertyChangedEventArgsCache.Tax3);
             }
         }
         public decimal? Tax4
@@ -587,7 +586,7 @@ namespace VeldeRo.Models
             {
                 if (_tax4 == value) return;
                 _tax4 = value;
-                OnPropertyChanged(DataField.Tax4);
+                OnPropertyChanged(PropertyChangedEventArgsCache.Tax4);
             }
         }
         public int? TaxesId
@@ -597,7 +596,7 @@ namespace VeldeRo.Models
             {
                 if (TaxesId == value) return;
                 _taxes_id = value;
-                OnPropertyChanged(DataField.TaxesId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.TaxesId);
             }
         }
 
@@ -611,7 +610,7 @@ namespace VeldeRo.Models
                 // and replaces the list.
                 if (PatronPasses == value) return;
                 _patron_passes = value;
-                OnPropertyChanged(DataField.PatronPasses);
+                OnPropertyChanged(PropertyChangedEventArgsCache.PatronPasses);
             }
         }
 
@@ -642,7 +641,7 @@ namespace VeldeRo.Models
 
         /// <summary>
         /// Takes ready-made event args instead of a property name, so each setter passes its
-        /// DataField entry.
+        /// PropertyChangedEventArgsCache entry.
         /// </summary>
         protected void OnPropertyChanged(PropertyChangedEventArgs eventArgs)
         {

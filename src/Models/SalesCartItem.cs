@@ -1,4 +1,3 @@
-using DataField = VeldeRo.PropertyChangedEventArgsCache;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -65,7 +64,7 @@ namespace VeldeRo.Models
             {
                 if(_id == value) return;
                 _id = value;
-                OnPropertyChanged(DataField.Id);
+                OnPropertyChanged(PropertyChangedEventArgsCache.Id);
             }
         }
         public int? SalesNumber
@@ -75,7 +74,7 @@ namespace VeldeRo.Models
             {
                 if (SalesNumber == value) return;
                 _sales_number = value;
-                OnPropertyChanged(DataField.SalesNumber);
+                OnPropertyChanged(PropertyChangedEventArgsCache.SalesNumber);
             }
         }
         public int? CategoryNumber
@@ -85,7 +84,7 @@ namespace VeldeRo.Models
             {
                 if (CategoryNumber == value) return;
                 _category_number = value;
-                OnPropertyChanged(DataField.CategoryNumber);
+                OnPropertyChanged(PropertyChangedEventArgsCache.CategoryNumber);
             }
         }
         public int? SalesType
@@ -95,7 +94,7 @@ namespace VeldeRo.Models
             {
                 if (SalesType == value) return;
                 _sales_type = value;
-                OnPropertyChanged(DataField.SalesType);
+                OnPropertyChanged(PropertyChangedEventArgsCache.SalesType);
             }
         }
         public int? TicketTypeId
@@ -105,7 +104,7 @@ namespace VeldeRo.Models
             {
                 if (TicketTypeId == value) return;
                 _ticket_type_id = value;
-                OnPropertyChanged(DataField.TicketTypeId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.TicketTypeId);
             }
         }
         public int? AdmissionCategoryId
@@ -115,7 +114,7 @@ namespace VeldeRo.Models
             {
                 if (AdmissionCategoryId == value) return;
                 _admission_category_id = value;
-                OnPropertyChanged(DataField.AdmissionCategoryId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.AdmissionCategoryId);
             }
         }
         public decimal? ItemPrice
@@ -127,7 +126,7 @@ namespace VeldeRo.Models
                 // stays.
                 if (ItemPrice == value) return;
                 _item_price = value;
-                OnPropertyChanged(DataField.ItemPrice);
+                OnPropertyChanged(PropertyChangedEventArgsCache.ItemPrice);
             }
         }
         public string Description
@@ -137,7 +136,7 @@ namespace VeldeRo.Models
             {
                 if (_description == value) return;
                 _description = value;
-                OnPropertyChanged(DataField.Description);
+                OnPropertyChanged(PropertyChangedEventArgsCache.Description);
             }
         }
         public bool? TksItem
@@ -148,7 +147,7 @@ namespace VeldeRo.Models
                 // Three states: changing null to false raises an event.
                 if (TksItem == value) return;
                 _tks_item = value;
-                OnPropertyChanged(DataField.TksItem);
+                OnPropertyChanged(PropertyChangedEventArgsCache.TksItem);
             }
         }
         public List<Ticket> Tickets
@@ -160,7 +159,7 @@ namespace VeldeRo.Models
                 // different list does.
                 if (_tickets == value) return;
                 _tickets = value;
-                OnPropertyChanged(DataField.Tickets);
+                OnPropertyChanged(PropertyChangedEventArgsCache.Tickets);
             }
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Newtonsoft.Json;
-using EventArgsCache = VeldeRo.PropertyChangedEventArgsCache;
 
 namespace VeldeRo.Models
 {
@@ -87,7 +86,7 @@ namespace VeldeRo.Models
             {
                 if (ExpirationDate == value) return;
                 _expiration_date = value;
-                OnPropertyChanged(EventArgsCache.ExpirationDate);
+                OnPropertyChanged(PropertyChangedEventArgsCache.ExpirationDate);
             }
         }
 
@@ -98,7 +97,7 @@ namespace VeldeRo.Models
             {
                 if (BeginDate == value) return;
                 _begin_date = value;
-                OnPropertyChanged(EventArgsCache.BeginDate);
+                OnPropertyChanged(PropertyChangedEventArgsCache.BeginDate);
             }
         }
 
@@ -123,7 +122,7 @@ namespace VeldeRo.Models
             {
                 if (TicketLinesId == value) return;
                 _ticket_lines_id = value;
-                OnPropertyChanged(EventArgsCache.TicketLinesId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.TicketLinesId);
             }
         }
 
@@ -137,7 +136,7 @@ namespace VeldeRo.Models
             {
                 if (_is_redeem == value) return;
                 _is_redeem = value;
-                OnPropertyChanged(EventArgsCache.IsRedeem);
+                OnPropertyChanged(PropertyChangedEventArgsCache.IsRedeem);
             }
         }
 
@@ -151,7 +150,7 @@ namespace VeldeRo.Models
             {
                 if (string.Equals(_row_state, value, StringComparison.Ordinal)) return;
                 _row_state = value;
-                OnPropertyChanged(EventArgsCache.RowState);
+                OnPropertyChanged(PropertyChangedEventArgsCache.RowState);
             }
         }
 
@@ -165,7 +164,7 @@ namespace VeldeRo.Models
             {
                 if (string.Equals(_row_action, value, StringComparison.Ordinal)) return;
                 _row_action = value;
-                OnPropertyChanged(EventArgsCache.RowAction);
+                OnPropertyChanged(PropertyChangedEventArgsCache.RowAction);
             }
         }
 
@@ -176,7 +175,7 @@ namespace VeldeRo.Models
             {
                 if (string.Equals(_row_line1, value, StringComparison.Ordinal)) return;
                 _row_line1 = value;
-                OnPropertyChanged(EventArgsCache.RowLine1);
+                OnPropertyChanged(PropertyChangedEventArgsCache.RowLine1);
             }
         }
 
@@ -187,7 +186,7 @@ namespace VeldeRo.Models
             {
                 if (string.Equals(_row_line2, value, StringComparison.Ordinal)) return;
                 _row_line2 = value;
-                OnPropertyChanged(EventArgsCache.RowLine2);
+                OnPropertyChanged(PropertyChangedEventArgsCache.RowLine2);
             }
         }
 
@@ -198,7 +197,7 @@ namespace VeldeRo.Models
             {
                 if (string.Equals(_row_line3, value, StringComparison.Ordinal)) return;
                 _row_line3 = value;
-                OnPropertyChanged(EventArgsCache.RowLine3);
+                OnPropertyChanged(PropertyChangedEventArgsCache.RowLine3);
             }
         }
 
@@ -212,7 +211,7 @@ namespace VeldeRo.Models
             {
                 if (string.Equals(_row_color, value, StringComparison.Ordinal)) return;
                 _row_color = value;
-                OnPropertyChanged(EventArgsCache.RowColor);
+                OnPropertyChanged(PropertyChangedEventArgsCache.RowColor);
             }
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Newtonsoft.Json;
-using EventArgsCache = VeldeRo.PropertyChangedEventArgsCache;
 
 namespace VeldeRo.Models
 {
@@ -96,7 +95,7 @@ namespace VeldeRo.Models
             {
                 if (TicketLinesId == value) return;
                 _ticket_lines_id = value;
-                OnPropertyChanged(EventArgsCache.TicketLinesId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.TicketLinesId);
             }
         }
 
@@ -107,7 +106,7 @@ namespace VeldeRo.Models
             {
                 if (EventId == value) return;
                 _event_id = value;
-                OnPropertyChanged(EventArgsCache.EventId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.EventId);
             }
         }
 
@@ -118,7 +117,7 @@ namespace VeldeRo.Models
             {
                 if (VenueId == value) return;
                 _venue_id = value;
-                OnPropertyChanged(EventArgsCache.VenueId);
+                OnPropertyChanged(PropertyChangedEventArgsCache.VenueId);
             }
         }
 
@@ -132,7 +131,7 @@ namespace VeldeRo.Models
             {
                 if (string.Equals(_status_code, value, StringComparison.Ordinal)) return;
                 _status_code = value;
-                OnPropertyChanged(EventArgsCache.StatusCode);
+                OnPropertyChanged(PropertyChangedEventArgsCache.StatusCode);
             }
         }
 
@@ -146,7 +145,7 @@ namespace VeldeRo.Models
             {
                 if (StatusDateTime == value) return;
                 _status_date_time = value;
-                OnPropertyChanged(EventArgsCache.StatusDateTime);
+                OnPropertyChanged(PropertyChangedEventArgsCache.StatusDateTime);
             }
         }
 
@@ -157,7 +156,7 @@ namespace VeldeRo.Models
             {
                 if (AdmissionDate == value) return;
                 _admission_date = value;
-                OnPropertyChanged(EventArgsCache.AdmissionDate);
+                OnPropertyChanged(PropertyChangedEventArgsCache.AdmissionDate);
             }
         }
 
@@ -168,7 +167,7 @@ namespace VeldeRo.Models
             {
                 if (PerformanceDateTime == value) return;
                 _performance_date_time = value;
-                OnPropertyChanged(EventArgsCache.PerformanceDateTime);
+                OnPropertyChanged(PropertyChangedEventArgsCache.PerformanceDateTime);
             }
         }
 
@@ -179,7 +178,7 @@ namespace VeldeRo.Models
             {
                 if (string.Equals(_venue_name, value, StringComparison.Ordinal)) return;
                 _venue_name = value;
-                OnPropertyChanged(EventArgsCache.VenueName);
+                OnPropertyChanged(PropertyChangedEventArgsCache.VenueName);
             }
         }
 
@@ -190,7 +189,7 @@ namespace VeldeRo.Models
             {
                 if (string.Equals(_event_name, value, StringComparison.Ordinal)) return;
                 _event_name = value;
-                OnPropertyChanged(EventArgsCache.EventName);
+                OnPropertyChanged(PropertyChangedEventArgsCache.EventName);
             }
         }
 
@@ -201,7 +200,7 @@ namespace VeldeRo.Models
             {
                 if (string.Equals(_admission_category_name, value, StringComparison.Ordinal)) return;
                 _admission_category_name = value;
-                OnPropertyChanged(EventArgsCache.AdmissionCategoryName);
+                OnPropertyChanged(PropertyChangedEventArgsCache.AdmissionCategoryName);
             }
         }
 
@@ -215,7 +214,7 @@ namespace VeldeRo.Models
             {
                 if (string.Equals(_cashier, value, StringComparison.Ordinal)) return;
                 _cashier = value;
-                OnPropertyChanged(EventArgsCache.Cashier);
+                OnPropertyChanged(PropertyChangedEventArgsCache.Cashier);
             }
         }
 
@@ -226,7 +225,7 @@ namespace VeldeRo.Models
             {
                 if (_overrides == value) return;
                 _overrides = value ?? new List<TicketOverride>();
-                OnPropertyChanged(EventArgsCache.Overrides);
+                OnPropertyChanged(PropertyChangedEventArgsCache.Overrides);
             }
         }
 
