@@ -169,14 +169,14 @@ namespace VeldeRo.PageModels
             {
                 // Line breaks from the scanner are stripped so the stored URL doesn't contain
                 // them.
-                string validURL = status.Data.Replace("\r", "").Replace("\n", "");
+                string scannedUrl = status.Data.Replace("\r", "").Replace("\n", "");
 
                 Regex rx = new Regex(@"^(?:http(s)?:\/\/)?[\w.-]+(?:\.[\w\.-]+)+[\w\-\._~:/?#[\]@!\$&'\(\)\*\+,;=.]+$",
                   RegexOptions.Compiled | RegexOptions.IgnoreCase);
 
-                if (rx.IsMatch(validURL))
+                if (rx.IsMatch(scannedUrl))
                 {
-                    this.TalritecAPIBaseUrl = validURL;
+                    this.TalritecAPIBaseUrl = scannedUrl;
                 }
                 else
                 {

@@ -247,12 +247,12 @@ namespace VeldeRo.PageModels
             // Chooses the line to check: a single line is used whatever SelectedLine says, and
             // otherwise SelectedLine must be a valid index.
             List<TicketLine> ticketLines = TicketScanData.Ticket.TicketLines;
-            Ticket.TicketStatus ts = Ticket.TicketStatus.UNKNOWN;
+            Ticket.TicketStatus ticketStatus = Ticket.TicketStatus.UNKNOWN;
 
             if (ticketLines.Count == 1)
             {
                 SelectedTicketLine = ticketLines[0];
-                ts = SelectedTicketLine.Check(TicketScanData.Venue.ScanConfig);
+                ticketStatus = SelectedTicketLine.Check(TicketScanData.Venue.ScanConfig);
             }
             else if (ticketLines.Count == 0)
             {
@@ -262,7 +262,7 @@ namespace VeldeRo.PageModels
             else if (ticketLines.Count > TicketScanData.SelectedLine)
             {
                 SelectedTicketLine = ticketLines[TicketScanData.SelectedLine];
-                ts = SelectedTicketLine.Check(TicketScanData.Venue.ScanConfig);
+                ticketStatus = SelectedTicketLine.Check(TicketScanData.Venue.ScanConfig);
             }
             else
             {
@@ -270,7 +270,7 @@ namespace VeldeRo.PageModels
                 return;
             }
 
-            if (ts == Ticket.TicketStatus.VALID)
+            if (ticketStatus == Ticket.TicketStatus.VALID)
             {
                 TicketLineStatus = "CONFIRM";
                 TicketLineInfoVenue = SelectedTicketLine.VenueName;
@@ -293,15 +293,15 @@ namespace VeldeRo.PageModels
             {
                 // Passing true allows the override button, if the venue's ScanConfig permits
                 // overrides.
-                DisplayInvalidScreen(SelectedTicketLine, ts, true);
+                DisplayInvalidScreen(SelectedTicketLine, ticketStatus, true);
             }
         }
 
         /// <summary>
-        /// Writes the ticket details from SelectedTicketLine and the reason text from tp, so
+        /// Writes the ticket details from SelectedTicketLine and the reason text from ticketLine, so
         /// callers pass the same line for both.
         /// </summary>
-        private void DisplayInvalidScreen(TicketLine tp, Ticket.TicketStatus tpe, bool bCheckOverride)
+        private void DisplayInvalidScreen(TicketLine ticketLine, Ticket.TicketStatus ticketStatus, bool bCheckOverride)
         {
             TicketLineInfoVenue = SelectedTicketLine.VenueName;
             TicketLineInfoEvent = SelectedTicketLine.EventName;
@@ -311,15 +311,15 @@ namespace VeldeRo.PageModels
                     SelectedTicketLine.AdmissionDate != null ? (SelectedTicketLine.AdmissionDate.Value.ToString("D")) :
                     "UNKNOWN DATE";
 
-            switch (tpe)
+            switch (ticketStatus)
             {
                 case Ticket.TicketStatus.EXPIRED:
                     TicketLineStatus = "EXPIRED";
-                    TicketLineInfo = "This Ticket expired on: " + (tp.Parent.ExpirationDate != null ? (tp.Parent.ExpirationDate.Value.Date.ToString("D")) : "UNKNOWN DATE");
+                    TicketLineInfo = "This Ticket expired on: " + (ticketLine.Parent.ExpirationDate != null ? (ticketLine.Parent.ExpirationDate.Value.Date.ToString("D")) : "UNKNOWN DATE");
                     break;
                 case Ticket.TicketStatus.BEFORE_START_DATE:
                     TicketLineStatus = "PRE-VALID";
-                    TicketLineInfo = "This Ticket will be valid beginning: " + (tp.Parent.BeginDate != null ? (tp.Parent.BeginDate.Value.Date.ToString("D")) : "UNKNOWN DATE");
+                    TicketLineInfo = "This Ticket will be valid beginning: " + (ticketLine.Parent.BeginDate != null ? (ticketLine.Parent.BeginDate.Value.Date.ToString("D")) : "UNKNOWN DATE");
                     break;
                 case Ticket.TicketStatus.VOID:
                     TicketLineStatus = "VOID";
@@ -331,27 +331,27 @@ namespace VeldeRo.PageModels
                     break;
                 case Ticket.TicketStatus.USED:
                     TicketLineStatus = "REDEEMED";
-                    TicketLineInfo = "This Ticket was redeemed on: " + (tp.StatusDateTime != null ? (tp.StatusDateTime.Value.ToString("f")) : "UNKNOWN DATE");
+                    TicketLineInfo = "This Ticket was redeemed on: " + (ticketLine.StatusDateTime != null ? (ticketLine.StatusDateTime.Value.ToString("f")) : "UNKNOWN DATE");
                     break;
                 case Ticket.TicketStatus.EARLY:
                     TicketLineStatus = "EARLY";
-                    TicketLineInfo = "This Ticket is for: " + (tp.PerformanceDateTime != null ? (tp.PerformanceDateTime.Value.ToString("f")) : "UNKNOWN DATE");
+                    TicketLineInfo = "This Ticket is for: " + (ticketLine.PerformanceDateTime != null ? (ticketLine.PerformanceDateTime.Value.ToString("f")) : "UNKNOWN DATE");
                     break;
                 case Ticket.TicketStatus.LATE:
                     TicketLineStatus = "LATE";
-                    TicketLineInfo = "This Ticket is for: " + (tp.PerformanceDateTime != null ? (tp.PerformanceDateTime.Value.ToString("f")) : "UNKNOWN DATE");
+                    TicketLineInfo = "This Ticket is for: " + (ticketLine.PerformanceDateTime != null ? (ticketLine.PerformanceDateTime.Value.ToString("f")) : "UNKNOWN DATE");
                     break;
                 case Ticket.TicketStatus.WRONG_EVENT:
                     TicketLineStatus = "EVENT";
-                    TicketLineInfo = "This Ticket is for: " + (tp.PerformanceDateTime != null ? (tp.PerformanceDateTime.Value.ToString("f")) : "UNKNOWN DATE");
+                    TicketLineInfo = "This Ticket is for: " + (ticketLine.PerformanceDateTime != null ? (ticketLine.PerformanceDateTime.Value.ToString("f")) : "UNKNOWN DATE");
                     break;
                 case Ticket.TicketStatus.WRONG_VENUE:
                     TicketLineStatus = "VENUE";
-                    TicketLineInfo = "This Ticket is for: " + tp.VenueName;
+                    TicketLineInfo = "This Ticket is for: " + ticketLine.VenueName;
                     break;
                 case Ticket.TicketStatus.WRONG_DATE:
                     TicketLineStatus = "DATE";
-                    TicketLineInfo = "This Ticket is for: " + (tp.AdmissionDate != null ? (tp.AdmissionDate.Value.ToString("D")) : "UNKNOWN DATE");
+                    TicketLineInfo = "This Ticket is for: " + (ticketLine.AdmissionDate != null ? (ticketLine.AdmissionDate.Value.ToString("D")) : "UNKNOWN DATE");
                     break;
                 default:
                     // Returns before the red colours and the button setup, so an unmapped status

@@ -102,16 +102,16 @@ namespace VeldeRo.PageModels
                                 // Analysis is paused while one result is processed, so the scanner
                                 // does not deliver the same code again.
                                 IsAnalyzing = false;
-                            var st = Result.Text;
+                            var scannedText = Result.Text;
 
                             // Aztec codes containing a dash go to ticket number processing.
-                            if (st.Contains("-") && Result.BarcodeFormat == BarcodeFormat.AZTEC) // Match Logic
+                            if (scannedText.Contains("-") && Result.BarcodeFormat == BarcodeFormat.AZTEC) // Match Logic
                             {
-                                await TicketProcessHelper.ProcessTicketNumber(st, this);
+                                await TicketProcessHelper.ProcessTicketNumber(scannedText, this);
                             }
-                            else if (!st.Contains("-") && (Result.BarcodeFormat == BarcodeFormat.AZTEC || Result.BarcodeFormat == BarcodeFormat.DATA_MATRIX || Result.BarcodeFormat == BarcodeFormat.CODE_39))
+                            else if (!scannedText.Contains("-") && (Result.BarcodeFormat == BarcodeFormat.AZTEC || Result.BarcodeFormat == BarcodeFormat.DATA_MATRIX || Result.BarcodeFormat == BarcodeFormat.CODE_39))
                             { 
-                                await TicketProcessHelper.ProcessSalesNumber(st, this);
+                                await TicketProcessHelper.ProcessSalesNumber(scannedText, this);
                             }
                             else
                             {

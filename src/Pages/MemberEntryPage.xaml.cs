@@ -20,11 +20,11 @@ namespace VeldeRo.Pages
 			if (e.NewTextValue != "" && e.NewTextValue != null)
 			{
 				Regex reg = new Regex("^\\d+$");
-				Match math = reg.Match(e.NewTextValue);
+				Match match = reg.Match(e.NewTextValue);
 
 				// A failed match equals Match.Empty, so any non-digit keystroke reverts to the
 				// previous text; this re-raises TextChanged with digits only.
-				if (math == Match.Empty)
+				if (match == Match.Empty)
 				{
 					if (e.OldTextValue != null)
 					{
