@@ -421,8 +421,7 @@ namespace VeldeRo.Models {
 			string response = TalritecAPIHelper.GetApiResponse("sale/" + salesnumber, "application/json").Result.Content.ReadAsStringAsync().Result;
 			// Json.NET runs the constructor first, so collections missing from the reply stay as
 			// empty lists rather than null.
-			Sale sale = JsonConvert.DeserializeObject<Sale>(response);	
-			return sale;
+			return JsonConvert.DeserializeObject<Sale>(response);
 		}
 
 		private void _reset() {

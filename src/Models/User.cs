@@ -235,9 +235,7 @@ namespace VeldeRo.Models
         {
             string jsonValue = TalritecAPIHelper.GetApiResponse("user/" + userName, "application/json").Result.Content.ReadAsStringAsync().Result;
 
-            var user = JsonConvert.DeserializeObject<User>(jsonValue);
-
-            return user;
+            return JsonConvert.DeserializeObject<User>(jsonValue);
         }
 
         #endregion --- METHODS ---

@@ -188,9 +188,7 @@ namespace VeldeRo.Models
             // come back.
             string talritecAPIResult = TalritecAPIHelper.GetApiResponse("configuration?configtype=VeldeRo", "application/json").Result.Content.ReadAsStringAsync().Result;
 
-            var veldero_config = JsonConvert.DeserializeObject<VeldeRoConfig>(talritecAPIResult);
-
-            return veldero_config;
+            return JsonConvert.DeserializeObject<VeldeRoConfig>(talritecAPIResult);
 
         }
 

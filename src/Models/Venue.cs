@@ -51,9 +51,7 @@ namespace VeldeRo.Models
         {
             string jsonValue = TalritecAPIHelper.GetApiResponse("venue/" + venueId.ToString(), "application/json").Result.Content.ReadAsStringAsync().Result;
 
-            var venue = JsonConvert.DeserializeObject<Venue>(jsonValue);
-
-            return venue;
+            return JsonConvert.DeserializeObject<Venue>(jsonValue);
         }
 
         /// <summary>

@@ -28,9 +28,7 @@ namespace VeldeRo.Models
         {
             string jsonValue = TalritecAPIHelper.GetApiResponse("venuegroup/" + venueGroupId.ToString(), "application/json").Result.Content.ReadAsStringAsync().Result;
 
-            var venueGroup = JsonConvert.DeserializeObject<VenueGroup>(jsonValue);
-
-            return venueGroup;
+            return JsonConvert.DeserializeObject<VenueGroup>(jsonValue);
         }
 
         /// <summary>

@@ -53,9 +53,9 @@ namespace VeldeRo.PageModels
             base.Init(initData);
             // Only a non-empty string replaces the stored URL. Any other init data leaves it
             // unchanged.
-            if (initData is string && initData != null && ((string)initData) != "")
+            if (initData is string url && url != "")
             {
-                this.TalritecAPIBaseUrl = (string)initData;
+                this.TalritecAPIBaseUrl = url;
             }
         }
 
