@@ -6,7 +6,7 @@ using ZXing;
 namespace VeldeRo.Tests
 {
     /// <summary>
-    /// Job 5: admitting members.
+    /// Admitting members.
     /// </summary>
     public class MemberTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace VeldeRo.Tests
 {
     /// <summary>
-    /// The models' rules, and their public calls against the service stand-in (job 8).
+    /// The models' rules, and their public calls against the service stand-in.
     /// </summary>
     public class ModelTests
     {

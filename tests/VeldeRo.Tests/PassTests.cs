@@ -6,7 +6,7 @@ using ZXing;
 namespace VeldeRo.Tests
 {
     /// <summary>
-    /// Job 6: admitting passes.
+    /// Admitting passes.
     /// </summary>
     public class PassTests
     {

@@ -4,7 +4,7 @@ using Xunit;
 namespace VeldeRo.Tests
 {
     /// <summary>
-    /// Job 1: the service URL on the settings screen.
+    /// The service URL on the settings screen.
     /// </summary>
     public class SettingsTests
     {

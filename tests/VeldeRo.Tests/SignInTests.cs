@@ -3,7 +3,7 @@ using Xunit;
 namespace VeldeRo.Tests
 {
     /// <summary>
-    /// Jobs 2, 3 and 7: sign-in, event selection, the footer and resume.
+    /// Sign-in, event selection, the footer and resume.
     /// </summary>
     public class SignInTests
     {

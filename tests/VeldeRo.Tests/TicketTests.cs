@@ -6,7 +6,7 @@ using ZXing;
 namespace VeldeRo.Tests
 {
     /// <summary>
-    /// Job 4: admitting tickets.
+    /// Admitting tickets.
     /// </summary>
     public class TicketTests
     {
