@@ -86,8 +86,8 @@ namespace VeldeRo.Models
                 // raises nothing. Changing 5 to null raises one event.
                 if(_id == value) return;
                 _id = value;
-                // The event args come from PropertyChangedEventArgsCache. A new property needs its own entry
-                // there, and that entry's property name is what bindings match against.
+                // The event args come from PropertyChangedEventArgsCache. A new property needs its
+                // own entry there, and that entry's property name is what bindings match against.
                 OnPropertyChanged(PropertyChangedEventArgsCache.Id);
             }
         }

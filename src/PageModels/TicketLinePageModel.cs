@@ -298,8 +298,8 @@ namespace VeldeRo.PageModels
         }
 
         /// <summary>
-        /// Writes the ticket details from SelectedTicketLine and the reason text from ticketLine, so
-        /// callers pass the same line for both.
+        /// Writes the ticket details from SelectedTicketLine and the reason text from ticketLine,
+        /// so callers pass the same line for both.
         /// </summary>
         private void DisplayInvalidScreen(TicketLine ticketLine, Ticket.TicketStatus ticketStatus, bool bCheckOverride)
         {
